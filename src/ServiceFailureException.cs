@@ -1,0 +1,15 @@
+using System;
+using System.Windows.Forms;
+
+[Serializable]
+public sealed class ServiceFailureException : ResourceException
+{
+    public ServiceFailureException() { }
+    public ServiceFailureException(string id) : base(id) { }
+    public ServiceFailureException(string id, Exception t) : base(id, t) { }
+    /// <summary>
+    /// Deserialization calls this constructor; without it, a serialized instance cannot be read
+    /// back.
+    /// </summary>
+    protected ServiceFailureException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
+}
