@@ -1,4 +1,4 @@
-internal sealed class ConcreteNode : Node2
+internal sealed class ConcreteNode : b
 {
 public ConcreteNode(ParentScope2 scope, Owner owner)
 
@@ -8,27 +8,27 @@ public ConcreteNode(ParentScope2 scope, Owner owner)
 
 }
 
-public override Node2 Clone()
+public override b Clone()
 
 {
 
 // A null parent scope stays null.
-return new ConcreteNode(GetParentScope() == null ? null : GetParentScope().CloneScope(), GetOwner());
+return new ConcreteNode(bfg() == null ? null : bfg().bqe(), bfh());
 
 }
 
-public override string Describe(DisplayContext context)
+public override string Format(DisplayContext context)
 
 {
 
-return StringResources.GetString(-1466198580);
+return StringResources.oy(-1466198580);
 
 }
 
 internal override void AttachToAncestor()
 {
 Resolver resolver = null;
-SymbolNode node = GetScopeStack().Peek();
+SymbolNode node = bfh().ResolveStack().Peek();
 
 // Only the nearest Resolver at or above the top scope registers this node.
 do

@@ -5,8 +5,8 @@ internal sealed class FieldResolver : SymbolTable {
         Symbol symbol = base.ResolveByName(name);
         if (symbol != null) {
             // A name found only in an enclosing scope gets a wrapper added to this table, so
-            // FindLocal will return it on later lookups.
-            if (FindLocal(name) == null) {
+            // the indexer will return it on later lookups.
+            if (this[name] == null) {
                 symbol = Register(symbol);
             }
         } else {
@@ -25,7 +25,7 @@ internal sealed class FieldResolver : SymbolTable {
     public override Symbol CreateWrapper(Symbol source) {
         return new FieldSymbol2(source);
     }
-    public override Symbol CreateNamed(string name, object value, System.Reflection.FieldAttributes attributes) {
+    public override Symbol CreateSymbol(string name, object value, System.Reflection.FieldAttributes attributes) {
         return new FieldSymbol2(name, attributes);
     }
 }

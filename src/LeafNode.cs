@@ -1,14 +1,14 @@
-internal sealed class LeafNode : Node2 {
+internal sealed class LeafNode : b {
 
 	public LeafNode(ParentScope2 scope, Owner owner) : base(scope, owner) {
 	}
 
-	public override Node2 Duplicate() {
+	public override b Clone() {
 		// A null parent scope stays null in the copy, so bqe is skipped.
 		return new LeafNode(bfg() == null ? null : bfg().bqe(), bfh());
 	}
 
-	public override string GetDisplayText(DisplayContext context) {
+	public override string Format(DisplayContext context) {
 		return StringResources.oy(-1466196612);
 	}
 

@@ -9,7 +9,7 @@ internal sealed class NamedTernaryNode : b
     private fz m_secondChild;
     private fz m_thirdChild;
 
-    public NamedTernaryNode(fh context, Owner owner, b first, string name, b second, b third)
+    public NamedTernaryNode(ParentScope2 context, Owner owner, b first, string name, b second, b third)
         : base(context, owner)
     {
         m_name = name;
@@ -74,20 +74,20 @@ internal sealed class NamedTernaryNode : b
         {
             // The symbol is resolved in the scope of the second child, so printing uses the
             // resolved name rather than the raw one.
-            m_symbol = GetSecondChild().avf().ke(m_name);
+            m_symbol = GetSecondChild().avf().ResolveByName(m_name);
         }
 
         base.Simplify();
 
         // An empty first block is dropped, but Format in Block mode still dereferences it.
-        if (null != GetFirstChild() && 0 == GetFirstChild().bqq())
+        if (null != GetFirstChild() && 0 == GetFirstChild().akf())
         {
             SetFirstChild(null);
         }
 
         // An empty third block is removed only when a second block exists, so at least one of the
         // two stays.
-        if (null != GetThirdChild() && 0 == GetThirdChild().bqq() && null != GetSecondChild() && bfh().brv().bhi(bk.RemoveEmptyFinally))
+        if (null != GetThirdChild() && 0 == GetThirdChild().akf() && null != GetSecondChild() && bfh().brv().bhi(bk.RemoveEmptyFinally))
         {
             SetThirdChild(null);
         }
@@ -158,13 +158,13 @@ internal sealed class NamedTernaryNode : b
         return false;
     }
 
-    public override string Format(u mode)
+    public override string Format(DisplayContext mode)
     {
         StringBuilder sb = new StringBuilder();
 
         // Outside Block mode a missing first block is printed as the empty-block text instead of
         // failing.
-        if (mode != u.Block)
+        if (mode != DisplayContext.Block)
         {
             sb.Append(StringResources.oy(-1466198535));
 
@@ -174,17 +174,17 @@ internal sealed class NamedTernaryNode : b
             }
             else
             {
-                sb.Append(GetFirstChild().Format(u.Block));
+                sb.Append(GetFirstChild().Format(DisplayContext.Block));
             }
         }
         else
         {
-            sb.Append(GetFirstChild().Format(u.Block));
+            sb.Append(GetFirstChild().Format(DisplayContext.Block));
         }
 
         // An empty second block still prints the empty-block text, so its header is kept rather
         // than dropped.
-        string second = null == GetSecondChild() ? string.Empty : 0 == GetSecondChild().bqq() ? StringResources.oy(-1466196542) : GetSecondChild().Format(u.Statement);
+        string second = null == GetSecondChild() ? string.Empty : 0 == GetSecondChild().akf() ? StringResources.oy(-1466196542) : GetSecondChild().Format(DisplayContext.Statement);
 
         if (second.Length > 0)
         {
@@ -208,7 +208,7 @@ internal sealed class NamedTernaryNode : b
 
         // The third part prints only when non-empty, so a dropped block leaves no trailing
         // keyword.
-        string third = null == GetThirdChild() ? string.Empty : GetThirdChild().Format(u.Statement);
+        string third = null == GetThirdChild() ? string.Empty : GetThirdChild().Format(DisplayContext.Statement);
 
         if (third.Length > 0)
         {

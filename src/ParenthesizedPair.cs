@@ -7,7 +7,7 @@ internal sealed class ParenthesizedPair : b
     private b m_left;
     private fz m_right;
 
-    public ParenthesizedPair(fh context, Owner owner, b left, b right)
+    public ParenthesizedPair(ParentScope2 context, Owner owner, b left, b right)
         : base(context, owner)
     {
         // The body goes through bfj before it is stored, so any node passed in ends up held as an
@@ -64,7 +64,7 @@ internal sealed class ParenthesizedPair : b
 
         base.Simplify();
 
-        if (null != GetRight() && 0 == GetRight().bqq())
+        if (null != GetRight() && 0 == GetRight().akf())
         {
             SetRight(null);
         }
@@ -130,7 +130,7 @@ internal sealed class ParenthesizedPair : b
         return null != GetRight() && GetRight().Matches(variable);
     }
 
-    public override string Format(u mode)
+    public override string Format(DisplayContext mode)
     {
         StringBuilder sb = new StringBuilder();
         sb.Append(StringResources.oy(-1466198631));

@@ -5,15 +5,15 @@ internal sealed class StateSnapshot : NodeBase
     {
     }
 
-    public override Node2 Clone()
+    public override b Clone()
     {
         // The copy reuses this node's parent scope and owner.
-        return new StateSnapshot(GetParentScope(), GetOwner());
+        return new StateSnapshot(bfg(), bfh());
     }
 
-    public override string GetText(DisplayContext context)
+    public override string Format(DisplayContext context)
     {
         // Text is fixed; context is unused.
-        return StringResources.GetString(-1466198742);
+        return StringResources.oy(-1466198742);
     }
 }

@@ -223,7 +223,7 @@ public sealed partial class TextDocument {
     }
 
     /// <summary>
-    /// Flushes a writer over the given stream
+    /// Writes the document to the given stream
     /// </summary>
     /// <param name="value">a Stream</param>
     public void Save(Stream value) {
@@ -233,7 +233,7 @@ public sealed partial class TextDocument {
     }
 
     /// <summary>
-    /// Flushes a writer over the given stream
+    /// Writes the document to the given stream
     /// </summary>
     /// <param name="value">a Stream</param>
     /// <param name="encoding">an Encoding</param>
@@ -243,7 +243,7 @@ public sealed partial class TextDocument {
     }
 
     /// <summary>
-    /// Flushes a writer over the given file
+    /// Writes the document to the given file
     /// </summary>
     /// <param name="value">a String</param>
     public void SaveFile(string value) {
@@ -252,7 +252,7 @@ public sealed partial class TextDocument {
     }
 
     /// <summary>
-    /// Flushes a writer over the given file
+    /// Writes the document to the given file
     /// </summary>
     /// <param name="value">a String</param>
     /// <param name="encoding">an Encoding</param>
@@ -262,20 +262,22 @@ public sealed partial class TextDocument {
     }
 
     /// <summary>
-    /// Flushes the writer
+    /// Writes the document to the writer and flushes it
     /// </summary>
     /// <param name="value">a StreamWriter</param>
     public void FlushWriter(StreamWriter value) {
-        // Only flushes; the writer is neither disposed nor closed, and no document text is written
-        // to it here.
+        // The writer is flushed, but neither disposed nor closed.
         Flush((TextWriter)(value));
     }
 
     /// <summary>
-    /// Flushes the writer
+    /// Writes each node's value in order, then flushes the writer
     /// </summary>
     /// <param name="value">a TextWriter</param>
     public void Flush(TextWriter value) {
+        foreach (Node node in Nodes) {
+            value.Write(node.GetValue());
+        }
         value.Flush();
     }
     #endregion
@@ -323,10 +325,10 @@ public sealed partial class TextDocument {
     /// </summary>
     private void inc() {
         position++;
-        // Reading a line feed (10) moves to column 1 of the next line; a carriage return alone
-        // does not start a new line.
+        // Reading a line feed (10) moves to the start of the next line, so its first character is
+        // column 1 as on the first line; a carriage return alone does not start a new line.
         if (currentChar == 10) {
-            column = 1;
+            column = 0;
             line++;
             return;
         }
@@ -369,10 +371,10 @@ public sealed partial class TextDocument {
                 case ParseState.ResourceEnd:
                     if (((position + CloseTag.Length) < Text.Length) && (Text.Substring(position - 1, CloseTag.Length) == CloseTag)) {
                         state = ParseState.TextBlockEnd;
-                        // The text node's length covers the close tag. With the node at 10, the
-                        // tag "]]" found when position is 20, and length 2, the length is 20 + 2 -
-                        // 10 = 12.
-                        currentNode.Length = (position + CloseTag.Length) - currentNode.Position;
+                        // The text node's length covers the close tag, which starts at position - 1.
+                        // With the node at 10, the tag "]]" found when position is 20, and length
+                        // 2, the length is 19 + 2 - 10 = 11.
+                        currentNode.Length = (position - 1 + CloseTag.Length) - currentNode.Position;
                         // Skips past the close tag without checking its characters for line feeds,
                         // so a line feed inside the tag is not counted.
                         position += CloseTag.Length;

@@ -10,7 +10,7 @@ internal static class TreeRewriter
         b resolved = node.bru();
         if ((object)resolved != (object)node)
         {
-            node.jg().jh((b)node, resolved);
+            node.jg().ReplaceChild((b)node, resolved);
         }
     }
     public static void ResolveEtNode(et node)
@@ -18,7 +18,7 @@ internal static class TreeRewriter
         b resolved = node.aql();
         if ((object)resolved != (object)node)
         {
-            node.jg().jh((b)node, resolved);
+            node.jg().ReplaceChild((b)node, resolved);
         }
     }
     /// <summary>
@@ -27,7 +27,7 @@ internal static class TreeRewriter
     public static void RemoveDbNode(db node)
     {
         node.__n1091f1f76c39ca4dd7475809();
-        node.jg().jh((b)node, (b)null);
+        node.jg().ReplaceChild((b)node, (b)null);
     }
     public static void ProcessNode(b node)
     {
@@ -40,7 +40,7 @@ internal static class TreeRewriter
             b replacement = fmNode.atr(out extracted);
             if ((object)replacement != (object)fmNode)
             {
-                fmNode.jg().jh((b)fmNode, replacement);
+                fmNode.jg().ReplaceChild((b)fmNode, replacement);
             }
             if (extracted != null)
             {
@@ -55,7 +55,7 @@ internal static class TreeRewriter
         }
     }
     /// <summary>
-    /// Climbs past hg, j and dr ancestors, then puts a new fi holding item followed by the climbed
+    /// Climbs past hg, j and dr ancestors, then puts a new ChildListRenderer holding item followed by the climbed
     /// node into that node's place. With no other ancestor, nothing is inserted.
     /// </summary>
     private static void InsertGroup(b node, b item)
@@ -71,10 +71,10 @@ internal static class TreeRewriter
             else
             {
                 // The group takes its two constructor values from item.
-                fi group = new fi(item.bfg(), item.bfh());
+                ChildListRenderer group = new ChildListRenderer(item.bfg(), item.bfh());
                 group.akf(item);
                 group.akf(node);
-                parent.jh(node, (b)group);
+                parent.ReplaceChild(node, (b)group);
                 break;
             }
         }
@@ -88,7 +88,7 @@ internal static class TreeRewriter
     {
         b first = null;
         // Takes only the first child; with no children, Resolve receives null and returns null.
-        foreach (b child in ((b)node).jh())
+        foreach (b child in ((b)node).EnumerateChildren())
         {
             first = child;
             break;
@@ -131,13 +131,13 @@ internal static class TreeRewriter
                     result = hgNode;
                     break;
                 }
-                // Both branches are resolved separately; an fi is returned only if at least one of
+                // Both branches are resolved separately; a ChildListRenderer is returned only if at least one of
                 // them yields a node.
                 b branch = hgNode.ayx();
                 b first = Resolve(ref branch);
                 branch = hgNode.ayy();
                 b second = Resolve(ref branch);
-                fi group = new fi(hgNode.bfg(), hgNode.bfh());
+                ChildListRenderer group = new ChildListRenderer(hgNode.bfg(), hgNode.bfh());
                 if (first != null)
                 {
                     group.akf(first);

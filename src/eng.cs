@@ -7,7 +7,7 @@ internal sealed class ChildListRenderer : BaseNode
     {
     }
 
-    public override string Render(DisplayContext bit)
+    public override string Format(DisplayContext bit)
     {
         bit = DisplayContext.Text;
         bool flag = false;
@@ -26,7 +26,7 @@ internal sealed class ChildListRenderer : BaseNode
         StringBuilder sb = new StringBuilder();
         for (int i = 0; i < ake.Count; i++)
         {
-            string fvs = ake[i].GetLabel(bit);
+            string fvs = ake[i].Format(bit);
             // With an empty separator, flag stays false and children are joined directly.
             if (str.Length > 0)
             {
@@ -55,12 +55,12 @@ internal sealed class LabelNode : NodeBase
     public LabelNode(ParentScope2 flag1, Owner sm) : base(flag1, sm)
     {
     }
-    public override Node2 Clone()
+    public override b Clone()
     {
         // The copy shares this node's scope and owner.
         return new LabelNode(bfg(), bfh());
     }
-    public override string GetLabel(DisplayContext bit)
+    public override string Format(DisplayContext bit)
     {
         return StringResources.oy(-1466203017);
     }
