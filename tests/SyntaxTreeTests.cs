@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using Xunit;
+
+public class SyntaxTreeTests
+{
+    private static readonly string Leaf = StringResources.oy(-1466196612);
+
+    private static Owner NewOwner(int allowed, bool removeCode, bool rewriteCode, bool multiLine)
+    {
+        return new Owner(new Settings((bk)allowed, removeCode, rewriteCode, multiLine));
+    }
+
+    private static fz Block(Owner owner, params b[] children)
+    {
+        fz block = new fz(null, owner);
+        foreach (b child in children)
+        {
+            block.akf(child);
+        }
+        return block;
+    }
+
+    [Fact]
+    public void NamedTernaryNodeFormatsTryCatchFinally()
+    {
+        Owner owner = NewOwner(0, false, false, false);
+        string block = "{" + Leaf + "}";
+
+        NamedTernaryNode full = new NamedTernaryNode(null, owner, new LeafNode(null, owner), "e", new LeafNode(null, owner), new LeafNode(null, owner));
+        Assert.Equal(StringResources.oy(-1466198535) + block + StringResources.oy(-1466210669) + "e)" + block + StringResources.oy(-1466198926) + block, full.Format(DisplayContext.Statement));
+
+        NamedTernaryNode bare = new NamedTernaryNode(null, owner, new LeafNode(null, owner), null, Block(owner), null);
+        Assert.Equal(block + StringResources.oy(-1466210669) + ")" + StringResources.oy(-1466196542), bare.Format(DisplayContext.Block));
+    }
+
+    [Theory]
+    [InlineData((int)bk.RemoveEmptyFinally, true, true)]
+    [InlineData(0, true, false)]
+    [InlineData((int)bk.RemoveEmptyFinally, false, false)]
+    public void NamedTernaryNodeSimplifyDropsEmptyBlocks(int allowed, bool withCatch, bool finallyDropped)
+    {
+        Owner owner = NewOwner(allowed, false, false, false);
+        NamedTernaryNode node = new NamedTernaryNode(null, owner, Block(owner), "e", withCatch ? new LeafNode(null, owner) : null, Block(owner));
+        node.Simplify();
+
+        Assert.Null(node.GetFirstChild());
+        Assert.Equal(finallyDropped, null == node.GetThirdChild());
+    }
+
+    [Theory]
+    [InlineData((int)bk.DropEmptyLoopBody, true, true)]
+    [InlineData(0, true, false)]
+    [InlineData((int)bk.DropEmptyLoopBody, false, false)]
+    public void ParenthesizedPairSimplifyDropsEmptyBody(int allowed, bool removeCode, bool nestedDropped)
+    {
+        Owner owner = NewOwner(allowed, removeCode, false, false);
+        ParenthesizedPair nested = new ParenthesizedPair(null, owner, new LeafNode(null, owner), Block(owner, Block(owner)));
+        ParenthesizedPair empty = new ParenthesizedPair(null, owner, new LeafNode(null, owner), Block(owner));
+        nested.Simplify();
+        empty.Simplify();
+
+        Assert.Equal(nestedDropped, null == nested.GetRight());
+        Assert.Null(empty.GetRight());
+    }
+
+    private static List<b> Expand(bk allowed, bool rewriteCode, object condition, bool afterDeclaration)
+    {
+        Owner owner = NewOwner((int)(bk.RewriteConstantLoops | allowed), false, rewriteCode, false);
+        ParenthesizedPair loop = new ParenthesizedPair(null, owner, new Candidate(condition, es.Number, null, owner), new LeafNode(null, owner));
+        fz parent = afterDeclaration ? Block(owner, new dr(null, owner), loop) : Block(owner, loop);
+        parent.Expand();
+        return new List<b>(parent.EnumerateChildren());
+    }
+
+    private static b FirstChild(b node)
+    {
+        return new List<b>(node.EnumerateChildren())[0];
+    }
+
+    [Fact]
+    public void ParenthesizedPairExpandRewritesConstantLoops()
+    {
+        List<b> merged = Expand(bk.MergeLoopInitializer, true, 1, true);
+        Assert.Single(merged);
+        Assert.IsType<dr>(FirstChild(Assert.IsType<w>(merged[0])));
+
+        List<b> kept = Expand(0, true, 1, true);
+        Assert.IsType<dr>(kept[0]);
+        Assert.IsType<fz>(FirstChild(Assert.IsType<w>(kept[1])));
+
+        Assert.IsType<fz>(FirstChild(Assert.IsType<w>(Expand(bk.MergeLoopInitializer, true, 1, false)[0])));
+
+        ParenthesizedPair never = Assert.IsType<ParenthesizedPair>(Expand(0, true, false, false)[0]);
+        Assert.Equal("0", never.GetLeft().Format(DisplayContext.Statement));
+
+        ParenthesizedPair off = Assert.IsType<ParenthesizedPair>(Expand(0, false, 1, false)[0]);
+        Assert.Equal("1", off.GetLeft().Format(DisplayContext.Statement));
+
+        // A condition that is no number is left as it is.
+        Assert.IsType<ParenthesizedPair>(Expand(0, true, new object(), false)[0]);
+    }
+
+    [Fact]
+    public void ChildListRendererSeparatesAfterContainersOnly()
+    {
+        string separator = StringResources.oy(-1466192787);
+        foreach (bool multiLine in new[] { false, true })
+        {
+            Owner owner = NewOwner(0, false, false, multiLine);
+            ChildListRenderer list = new ChildListRenderer(null, owner);
+            list.akf(new Candidate(separator, es.Number, null, owner));
+            list.akf(new LeafNode(null, owner));
+            list.akf(new LabelNode(null, owner));
+            list.akf(new StateSnapshot(null, owner));
+            list.akf(new LeafNode(null, owner));
+
+            string line = multiLine ? Environment.NewLine : string.Empty;
+            string expected = separator + line + Leaf + separator + line + StringResources.oy(-1466203017) + line + StringResources.oy(-1466198742) + line + Leaf;
+            Assert.Equal(expected, list.Format(DisplayContext.Statement));
+        }
+    }
+
+    [Fact]
+    public void LabelNodeActivatesTheOwnersState()
+    {
+        Owner owner = NewOwner(0, false, false, false);
+        new LabelNode(null, owner).ActivateState();
+        Assert.True(owner.bbp());
+    }
+}
