@@ -114,8 +114,8 @@ internal sealed class CommandLineArgs
     }
     private static bool ParsePositional(string arg, ref string result)
     {
-        // An empty argument would throw here, since arg[0] is read without a length check.
-        if ('/' == arg[0] || '-' == arg[0])
+        // An empty argument is skipped, as a switch is.
+        if (0 == arg.Length || '/' == arg[0] || '-' == arg[0])
         {
             return false;
         }

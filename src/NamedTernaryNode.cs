@@ -79,7 +79,7 @@ internal sealed class NamedTernaryNode : b
 
         base.Simplify();
 
-        // An empty first block is dropped, but Format in Block mode still dereferences it.
+        // An empty first block is dropped; Format then prints the empty-block text in its place.
         if (null != GetFirstChild() && 0 == GetFirstChild().akf())
         {
             SetFirstChild(null);
@@ -162,7 +162,7 @@ internal sealed class NamedTernaryNode : b
     {
         StringBuilder sb = new StringBuilder();
 
-        // Outside Block mode a missing first block is printed as the empty-block text instead of
+        // In either mode a missing first block is printed as the empty-block text instead of
         // failing.
         if (mode != DisplayContext.Block)
         {
@@ -179,7 +179,7 @@ internal sealed class NamedTernaryNode : b
         }
         else
         {
-            sb.Append(GetFirstChild().Format(DisplayContext.Block));
+            sb.Append(null == GetFirstChild() ? StringResources.oy(-1466196542) : GetFirstChild().Format(DisplayContext.Block));
         }
 
         // An empty second block still prints the empty-block text, so its header is kept rather

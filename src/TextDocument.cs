@@ -198,9 +198,10 @@ public sealed partial class TextDocument {
     /// </summary>
     /// <param name="value">a TextReader</param>
     public void Load(TextReader value) {
-        // Segments and markers are reset before reading; Nodes is not cleared here.
+        // Segments, markers and nodes are reset before reading, so a second load replaces the first.
         Segments.ResetFromResource();
         Markers.ResetFromResource();
+        Nodes.ResetFromResource();
         // Only a StreamReader reports an encoding; for other readers, such as the StringReader
         // used by LoadText, the encoding from the last load stays as it was.
         StreamReader _streamReader = (object)value as StreamReader;
@@ -247,8 +248,9 @@ public sealed partial class TextDocument {
     /// </summary>
     /// <param name="value">a String</param>
     public void SaveFile(string value) {
-        StreamWriter writer = new StreamWriter(value, false, GetEncodingOrDefault());
-        FlushWriter(writer);
+        using (StreamWriter writer = new StreamWriter(value, false, GetEncodingOrDefault())) {
+            FlushWriter(writer);
+        }
     }
 
     /// <summary>
@@ -257,8 +259,9 @@ public sealed partial class TextDocument {
     /// <param name="value">a String</param>
     /// <param name="encoding">an Encoding</param>
     public void SaveFile(string value, Encoding encoding) {
-        StreamWriter writer = new StreamWriter(value, false, encoding);
-        FlushWriter(writer);
+        using (StreamWriter writer = new StreamWriter(value, false, encoding)) {
+            FlushWriter(writer);
+        }
     }
 
     /// <summary>
@@ -345,6 +348,8 @@ public sealed partial class TextDocument {
         // starting point
         state = ParseState.TextBlockEnd;
         position = 0;
+        line = 0;
+        column = 0;
 
         // indicate the initial start point
         currentNode = CreateNode(NodeKind.Numbered);
@@ -381,6 +386,10 @@ public sealed partial class TextDocument {
                         column += CloseTag.Length;
                         currentNode = CreateNode(NodeKind.Numbered);
                         doAssign();
+                        // The character after the close tag is read again, so an open tag or line feed
+                        // there counts.
+                        position--;
+                        column--;
                     }
                     break;
             }

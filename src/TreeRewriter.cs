@@ -36,7 +36,7 @@ internal static class TreeRewriter
             fm fmNode = (fm)node;
             b extracted;
             // atr can return both a replacement and an extracted node; the replacement is swapped
-            // in before the extracted node is grouped.
+            // in before the extracted node is grouped with it, as the node now in the tree.
             b replacement = fmNode.atr(out extracted);
             if ((object)replacement != (object)fmNode)
             {
@@ -44,7 +44,7 @@ internal static class TreeRewriter
             }
             if (extracted != null)
             {
-                InsertGroup((b)fmNode, extracted);
+                InsertGroup(null == replacement ? (b)fmNode : replacement, extracted);
             }
         }
         else if (node is aa)

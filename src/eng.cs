@@ -9,7 +9,6 @@ internal sealed class ChildListRenderer : BaseNode
 
     public override string Format(DisplayContext bit)
     {
-        bit = DisplayContext.Text;
         bool flag = false;
         string str;
         switch (bit)

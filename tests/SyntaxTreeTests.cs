@@ -46,6 +46,7 @@ public class SyntaxTreeTests
 
         Assert.Null(node.GetFirstChild());
         Assert.Equal(finallyDropped, null == node.GetThirdChild());
+        Assert.StartsWith(StringResources.oy(-1466196542), node.Format(DisplayContext.Block));
     }
 
     [Theory]
@@ -102,9 +103,10 @@ public class SyntaxTreeTests
     }
 
     [Fact]
-    public void ChildListRendererSeparatesAfterContainersOnly()
+    public void ChildListRendererSeparatesByMode()
     {
         string separator = StringResources.oy(-1466192787);
+        string compact = StringResources.oy(-1466192883);
         foreach (bool multiLine in new[] { false, true })
         {
             Owner owner = NewOwner(0, false, false, multiLine);
@@ -117,7 +119,11 @@ public class SyntaxTreeTests
 
             string line = multiLine ? Environment.NewLine : string.Empty;
             string expected = separator + line + Leaf + separator + line + StringResources.oy(-1466203017) + line + StringResources.oy(-1466198742) + line + Leaf;
-            Assert.Equal(expected, list.Format(DisplayContext.Statement));
+            Assert.Equal(expected, list.Format(DisplayContext.Text));
+
+            // Compact separates after every child; Statement joins them directly.
+            Assert.Equal(string.Join(compact + line, separator, Leaf, StringResources.oy(-1466203017), StringResources.oy(-1466198742), Leaf), list.Format(DisplayContext.Compact));
+            Assert.Equal(string.Join(line, separator, Leaf, StringResources.oy(-1466203017), StringResources.oy(-1466198742), Leaf), list.Format(DisplayContext.Statement));
         }
     }
 

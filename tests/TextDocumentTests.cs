@@ -41,6 +41,13 @@ public class TextDocumentTests
             Assert.Equal(expected[i, 4], nodes[i].Column);
         }
         Assert.Equal("{{<}}", nodes[1].GetValue());
+
+        // A tag right after a close tag is found too, and a second load replaces the first.
+        TextDocument document = Load("a{{x<y}}cd");
+        document.LoadText("a{{x}}{{y}}\nbc");
+        nodes = Nodes(document);
+        Assert.Equal(5, nodes.Count);
+        Assert.Equal("{{y}}", nodes[3].GetValue());
     }
 
     [Fact]
@@ -69,5 +76,13 @@ public class TextDocumentTests
         saved = new MemoryStream();
         document.Save(saved, encoding);
         Assert.Equal("a{{<}}B{{y}}ef", encoding.GetString(saved.ToArray()));
+
+        string path = Path.GetTempFileName();
+        // Each save closes its file, so saving to it again works.
+        document.SaveFile(path);
+        document.SaveFile(path, encoding);
+        document.SaveFile(path);
+        Assert.Equal("a{{<}}B{{y}}ef", File.ReadAllText(path));
+        File.Delete(path);
     }
 }

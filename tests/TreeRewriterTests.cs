@@ -65,6 +65,13 @@ public class TreeRewriterTests
         ChildListRenderer group = Assert.IsType<ChildListRenderer>(block.avf(0));
         Assert.Equal(new b[] { declaration, branch }, new List<b>(group.EnumerateChildren()));
 
+        // Straight in a block, the declaration is grouped with the value that replaced fm.
+        LeafNode replaced = Leaf();
+        LeafNode direct = Leaf();
+        fz plain = Block(new fm(null, owner, replaced, direct));
+        TreeRewriter.ProcessNode(plain.avf(0));
+        Assert.Equal(new b[] { direct, replaced }, new List<b>(Assert.IsType<ChildListRenderer>(plain.avf(0)).EnumerateChildren()));
+
         l list = new l(null, owner);
         aa item = new aa(null, owner);
         list.akf(item);
