@@ -1,4 +1,4 @@
-internal sealed class ConcreteNode : b
+internal sealed class ConcreteNode : SyntaxNode
 {
 public ConcreteNode(ParentScope2 scope, Owner owner)
 
@@ -8,12 +8,12 @@ public ConcreteNode(ParentScope2 scope, Owner owner)
 
 }
 
-public override b Clone()
+public override SyntaxNode Clone()
 
 {
 
 // A null parent scope stays null.
-return new ConcreteNode(bfg() == null ? null : bfg().bqe(), bfh());
+return new ConcreteNode(GetContext() == null ? null : GetContext().Copy(), GetOwner());
 
 }
 
@@ -28,7 +28,7 @@ return StringResources.oy(-1466198580);
 internal override void AttachToAncestor()
 {
 Resolver resolver = null;
-SymbolNode node = bfh().ResolveStack().Peek();
+SymbolNode node = GetOwner().ResolveStack().Peek();
 
 // Only the nearest Resolver at or above the top scope registers this node.
 do

@@ -1,11 +1,11 @@
-internal sealed class LeafNode : b {
+internal sealed class LeafNode : SyntaxNode {
 
 	public LeafNode(ParentScope2 scope, Owner owner) : base(scope, owner) {
 	}
 
-	public override b Clone() {
-		// A null parent scope stays null in the copy, so bqe is skipped.
-		return new LeafNode(bfg() == null ? null : bfg().bqe(), bfh());
+	public override SyntaxNode Clone() {
+		// A null parent scope stays null in the copy, so Copy is skipped.
+		return new LeafNode(GetContext() == null ? null : GetContext().Copy(), GetOwner());
 	}
 
 	public override string Format(DisplayContext context) {

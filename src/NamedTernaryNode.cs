@@ -1,71 +1,71 @@
 using System.Collections.Generic;
 using System.Text;
 
-internal sealed class NamedTernaryNode : b
+internal sealed class NamedTernaryNode : SyntaxNode
 {
     private string m_name;
     private Symbol m_symbol;
-    private fz m_firstChild;
-    private fz m_secondChild;
-    private fz m_thirdChild;
+    private BlockNode m_firstChild;
+    private BlockNode m_secondChild;
+    private BlockNode m_thirdChild;
 
-    public NamedTernaryNode(ParentScope2 context, Owner owner, b first, string name, b second, b third)
+    public NamedTernaryNode(ParentScope2 context, Owner owner, SyntaxNode first, string name, SyntaxNode second, SyntaxNode third)
         : base(context, owner)
     {
         m_name = name;
-        SetFirstChild(bfj(first));
-        SetSecondChild(bfj(second));
-        SetThirdChild(bfj(third));
+        SetFirstChild(WrapInBlock(first));
+        SetSecondChild(WrapInBlock(second));
+        SetThirdChild(WrapInBlock(third));
 
         if (GetFirstChild() != null)
         {
-            GetFirstChild().jg(this);
+            GetFirstChild().SetParent(this);
         }
 
         if (GetSecondChild() != null)
         {
-            GetSecondChild().jg(this);
+            GetSecondChild().SetParent(this);
         }
 
         if (GetThirdChild() != null)
         {
-            GetThirdChild().jg(this);
+            GetThirdChild().SetParent(this);
         }
     }
 
-    public fz GetFirstChild()
+    public BlockNode GetFirstChild()
     {
         return m_firstChild;
     }
 
-    private void SetFirstChild(fz value)
+    private void SetFirstChild(BlockNode value)
     {
         m_firstChild = value;
     }
 
-    public fz GetSecondChild()
+    public BlockNode GetSecondChild()
     {
         return m_secondChild;
     }
 
-    private void SetSecondChild(fz value)
+    private void SetSecondChild(BlockNode value)
     {
         m_secondChild = value;
     }
 
-    public fz GetThirdChild()
+    public BlockNode GetThirdChild()
     {
         return m_thirdChild;
     }
 
-    private void SetThirdChild(fz value)
+    private void SetThirdChild(BlockNode value)
     {
         m_thirdChild = value;
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new NamedTernaryNode(null == bfg() ? null : bfg().bqe(), bfh(), null == GetFirstChild() ? null : GetFirstChild().Clone(), m_name, null == GetSecondChild() ? null : GetSecondChild().Clone(), null == GetThirdChild() ? null : GetThirdChild().Clone());
+        return new NamedTernaryNode(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == GetFirstChild() ? null : GetFirstChild().Clone(), m_name, null == GetSecondChild() ? null : GetSecondChild().Clone(), null == GetThirdChild() ? null : GetThirdChild().Clone());
     }
 
     internal override void Simplify()
@@ -74,26 +74,26 @@ internal sealed class NamedTernaryNode : b
         {
             // The symbol is resolved in the scope of the second child, so printing uses the
             // resolved name rather than the raw one.
-            m_symbol = GetSecondChild().avf().ResolveByName(m_name);
+            m_symbol = GetSecondChild().GetScope().ResolveByName(m_name);
         }
 
         base.Simplify();
 
         // An empty first block is dropped; Format then prints the empty-block text in its place.
-        if (null != GetFirstChild() && 0 == GetFirstChild().akf())
+        if (null != GetFirstChild() && 0 == GetFirstChild().ChildCount())
         {
             SetFirstChild(null);
         }
 
         // An empty third block is removed only when a second block exists, so at least one of the
         // two stays.
-        if (null != GetThirdChild() && 0 == GetThirdChild().akf() && null != GetSecondChild() && bfh().brv().bhi(bk.RemoveEmptyFinally))
+        if (null != GetThirdChild() && 0 == GetThirdChild().ChildCount() && null != GetSecondChild() && GetOwner().GetSettings().IsAllowed(RewriteFlags.RemoveEmptyFinally))
         {
             SetThirdChild(null);
         }
     }
 
-    public override IEnumerable<b> EnumerateChildren()
+    public override IEnumerable<SyntaxNode> EnumerateChildren()
     {
         if (null != GetFirstChild())
         {
@@ -111,15 +111,15 @@ internal sealed class NamedTernaryNode : b
         }
     }
 
-    public override bool ReplaceChild(b from, b to)
+    public override bool ReplaceChild(SyntaxNode from, SyntaxNode to)
     {
         if (GetFirstChild() == from)
         {
-            SetFirstChild(bfj(to));
+            SetFirstChild(WrapInBlock(to));
 
             if (GetFirstChild() != null)
             {
-                GetFirstChild().jg(this);
+                GetFirstChild().SetParent(this);
             }
 
             return true;
@@ -127,11 +127,11 @@ internal sealed class NamedTernaryNode : b
 
         if (GetSecondChild() == from)
         {
-            SetSecondChild(bfj(to));
+            SetSecondChild(WrapInBlock(to));
 
             if (GetSecondChild() != null)
             {
-                GetSecondChild().jg(this);
+                GetSecondChild().SetParent(this);
             }
 
             return true;
@@ -139,11 +139,11 @@ internal sealed class NamedTernaryNode : b
 
         if (GetThirdChild() == from)
         {
-            SetThirdChild(bfj(to));
+            SetThirdChild(WrapInBlock(to));
 
             if (GetThirdChild() != null)
             {
-                GetThirdChild().jg(this);
+                GetThirdChild().SetParent(this);
             }
 
             return true;
@@ -184,11 +184,11 @@ internal sealed class NamedTernaryNode : b
 
         // An empty second block still prints the empty-block text, so its header is kept rather
         // than dropped.
-        string second = null == GetSecondChild() ? string.Empty : 0 == GetSecondChild().akf() ? StringResources.oy(-1466196542) : GetSecondChild().Format(DisplayContext.Statement);
+        string second = null == GetSecondChild() ? string.Empty : 0 == GetSecondChild().ChildCount() ? StringResources.oy(-1466196542) : GetSecondChild().Format(DisplayContext.Statement);
 
         if (second.Length > 0)
         {
-            bfh().brv().qx(sb);
+            GetOwner().GetSettings().StartLine(sb);
             sb.Append(StringResources.oy(-1466210669));
 
             if (null != m_symbol)
@@ -212,7 +212,7 @@ internal sealed class NamedTernaryNode : b
 
         if (third.Length > 0)
         {
-            bfh().brv().qx(sb);
+            GetOwner().GetSettings().StartLine(sb);
             sb.Append(StringResources.oy(-1466198926));
             sb.Append(third);
         }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Subclasses report not being a container unless they override this again.
 /// </summary>
-internal abstract class NodeBase : b
+internal abstract class NodeBase : SyntaxNode
 {
 #region Constructors
 

@@ -13,7 +13,7 @@ internal sealed class ParentScope2
         m_owner = owner;
     }
 
-    public ParentScope2 bqe()
+    public ParentScope2 Copy()
     {
         return new ParentScope2(m_owner);
     }
@@ -40,7 +40,7 @@ internal sealed class Owner
         m_rootTable = new SymbolScope(this);
     }
 
-    public Settings brv()
+    public Settings GetSettings()
     {
         return m_settings;
     }
@@ -55,12 +55,12 @@ internal sealed class Owner
         return m_rootTable;
     }
 
-    internal void bbp(bool value)
+    internal void SetState(bool value)
     {
         m_state = value;
     }
 
-    internal bool bbp()
+    internal bool GetState()
     {
         return m_state;
     }
@@ -71,12 +71,12 @@ internal sealed class Owner
 /// </summary>
 internal sealed class Settings
 {
-    private bk m_allowed;
+    private RewriteFlags m_allowed;
     private bool m_removeCode;
     private bool m_rewriteCode;
     private bool m_multiLine;
 
-    public Settings(bk allowed, bool removeCode, bool rewriteCode, bool multiLine)
+    public Settings(RewriteFlags allowed, bool removeCode, bool rewriteCode, bool multiLine)
     {
         m_allowed = allowed;
         m_removeCode = removeCode;
@@ -87,17 +87,17 @@ internal sealed class Settings
     /// <summary>
     /// True when every given flag is allowed.
     /// </summary>
-    public bool bhi(bk flags)
+    public bool IsAllowed(RewriteFlags flags)
     {
         return flags == (m_allowed & flags);
     }
 
-    public bool rs()
+    public bool GetRemoveCode()
     {
         return m_removeCode;
     }
 
-    public bool rd()
+    public bool GetRewriteCode()
     {
         return m_rewriteCode;
     }
@@ -105,7 +105,7 @@ internal sealed class Settings
     /// <summary>
     /// Starts a new line when output is multi-line and something is written already.
     /// </summary>
-    public void qx(StringBuilder sb)
+    public void StartLine(StringBuilder sb)
     {
         if (m_multiLine && sb.Length > 0)
         {
@@ -123,7 +123,7 @@ internal enum DisplayContext
 }
 
 [System.Flags]
-internal enum bk
+internal enum RewriteFlags
 {
     RemoveEmptyFinally = 1,
     DropEmptyLoopBody = 2,
@@ -131,7 +131,7 @@ internal enum bk
     MergeLoopInitializer = 8
 }
 
-internal enum es
+internal enum ConstantKind
 {
     Number
 }

@@ -2,75 +2,75 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-internal sealed class ParenthesizedPair : b
+internal sealed class ParenthesizedPair : SyntaxNode
 {
-    private b m_left;
-    private fz m_right;
+    private SyntaxNode m_left;
+    private BlockNode m_right;
 
-    public ParenthesizedPair(ParentScope2 context, Owner owner, b left, b right)
+    public ParenthesizedPair(ParentScope2 context, Owner owner, SyntaxNode left, SyntaxNode right)
         : base(context, owner)
     {
-        // The body goes through bfj before it is stored, so any node passed in ends up held as an
-        // fz.
+        // The body goes through WrapInBlock before it is stored, so any node passed in ends up held as a
+        // BlockNode.
         SetLeft(left);
-        SetRight(bfj(right));
+        SetRight(WrapInBlock(right));
 
         if (GetLeft() != null)
         {
             // Both children are pointed back at this node, so a later ReplaceChild on the parent
             // reaches them.
-            GetLeft().jg(this);
+            GetLeft().SetParent(this);
         }
 
         if (GetRight() != null)
         {
-            GetRight().jg(this);
+            GetRight().SetParent(this);
         }
     }
 
-    public b GetLeft()
+    public SyntaxNode GetLeft()
     {
         return m_left;
     }
 
-    private void SetLeft(b value)
+    private void SetLeft(SyntaxNode value)
     {
         m_left = value;
     }
 
-    public fz GetRight()
+    public BlockNode GetRight()
     {
         return m_right;
     }
 
-    private void SetRight(fz value)
+    private void SetRight(BlockNode value)
     {
         m_right = value;
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new ParenthesizedPair(null == bfg() ? null : bfg().bqe(), bfh(), null == GetLeft() ? null : GetLeft().Clone(), null == GetRight() ? null : GetRight().Clone());
+        return new ParenthesizedPair(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == GetLeft() ? null : GetLeft().Clone(), null == GetRight() ? null : GetRight().Clone());
     }
 
     internal override void Simplify()
     {
         // An empty body is dropped only when the loop-body setting is on; a body emptied by
         // base.Simplify is dropped afterwards regardless.
-        if (bfh().brv().rs() && bfh().brv().bhi(bk.DropEmptyLoopBody) && null != GetRight() && GetRight().jj())
+        if (GetOwner().GetSettings().GetRemoveCode() && GetOwner().GetSettings().IsAllowed(RewriteFlags.DropEmptyLoopBody) && null != GetRight() && GetRight().IsEmpty())
         {
             SetRight(null);
         }
 
         base.Simplify();
 
-        if (null != GetRight() && 0 == GetRight().akf())
+        if (null != GetRight() && 0 == GetRight().ChildCount())
         {
             SetRight(null);
         }
     }
 
-    public override IEnumerable<b> EnumerateChildren()
+    public override IEnumerable<SyntaxNode> EnumerateChildren()
     {
         if (null != GetLeft())
         {
@@ -83,9 +83,9 @@ internal sealed class ParenthesizedPair : b
         }
     }
 
-    public override bool ReplaceChild(b from, b to)
+    public override bool ReplaceChild(SyntaxNode from, SyntaxNode to)
     {
-        // The left slot stores the node unwrapped, while the right slot is wrapped through bfj,
+        // The left slot stores the node unwrapped, while the right slot is wrapped through WrapInBlock,
         // matching the constructor.
         if (GetLeft() == from)
         {
@@ -93,7 +93,7 @@ internal sealed class ParenthesizedPair : b
 
             if (to != null)
             {
-                to.jg(this);
+                to.SetParent(this);
             }
 
             return true;
@@ -101,11 +101,11 @@ internal sealed class ParenthesizedPair : b
 
         if (GetRight() == from)
         {
-            SetRight(bfj(to));
+            SetRight(WrapInBlock(to));
 
             if (GetRight() != null)
             {
-                GetRight().jg(this);
+                GetRight().SetParent(this);
             }
 
             return true;
@@ -135,10 +135,10 @@ internal sealed class ParenthesizedPair : b
         StringBuilder sb = new StringBuilder();
         sb.Append(StringResources.oy(-1466198631));
         // GetLeft is dereferenced with no null check, so printing needs a condition to be present.
-        sb.Append(GetLeft().__n96182f230e0846afdc7ecffd());
+        sb.Append(GetLeft().FormatStatement());
         sb.Append(')');
 
-        string stringRight = (null == GetRight()) ? string.Empty : GetRight().__n96182f230e0846afdc7ecffd();
+        string stringRight = (null == GetRight()) ? string.Empty : GetRight().FormatStatement();
         sb.Append(stringRight);
 
         return sb.ToString();
@@ -150,7 +150,7 @@ internal sealed class ParenthesizedPair : b
 
         // Rewriting only happens when the condition is a Candidate; any other condition leaves the
         // loop untouched.
-        if (bfh().brv().rd() && bfh().brv().bhi(bk.RewriteConstantLoops))
+        if (GetOwner().GetSettings().GetRewriteCode() && GetOwner().GetSettings().IsAllowed(RewriteFlags.RewriteConstantLoops))
         {
             Candidate condition = GetLeft() as Candidate;
 
@@ -158,27 +158,27 @@ internal sealed class ParenthesizedPair : b
             {
                 try
                 {
-                    // A condition that always holds turns the loop into a w node, and one that
+                    // A condition that always holds turns the loop into a LoopNode, and one that
                     // never holds is replaced by a numeric zero.
-                    bool alwaysTrue = condition.ary();
+                    bool alwaysTrue = condition.IsAlwaysTrue();
 
                     if (alwaysTrue)
                     {
-                        b initializer = null;
+                        SyntaxNode initializer = null;
 
-                        if (bfh().brv().bhi(bk.MergeLoopInitializer))
+                        if (GetOwner().GetSettings().IsAllowed(RewriteFlags.MergeLoopInitializer))
                         {
-                            fz parent = jg() as fz;
+                            BlockNode parent = GetParent() as BlockNode;
 
                             if (parent != null)
                             {
-                                int index = parent.avf(this);
+                                int index = parent.IndexOf(this);
 
                                 if (index > 0)
                                 {
-                                    // Only a dr right before this loop in the same parent is moved
+                                    // Only a DeclarationList right before this loop in the same parent is moved
                                     // in as the initializer; at index 0 none is taken.
-                                    dr previous = parent.avf(index - 1) as dr;
+                                    DeclarationList previous = parent.GetChild(index - 1) as DeclarationList;
 
                                     if (previous != null)
                                     {
@@ -189,12 +189,12 @@ internal sealed class ParenthesizedPair : b
                             }
                         }
 
-                        w replacement = new w(bfg(), bfh(), initializer, null, null, GetRight());
-                        jg().ReplaceChild(this, replacement);
+                        LoopNode replacement = new LoopNode(GetContext(), GetOwner(), initializer, null, null, GetRight());
+                        GetParent().ReplaceChild(this, replacement);
                     }
-                    else if (condition.arw())
+                    else if (condition.IsAlwaysFalse())
                     {
-                        SetLeft(new Candidate(0, es.Number, null, bfh()));
+                        SetLeft(new Candidate(0, ConstantKind.Number, null, GetOwner()));
                     }
                 }
                 catch (InvalidCastException)

@@ -3,45 +3,45 @@ using System.Collections.Generic;
 /// <summary>
 /// A node that resolves to its operand.
 /// </summary>
-internal sealed class hs : b
+internal sealed class hs : SyntaxNode
 {
-    private b m_operand;
+    private SyntaxNode m_operand;
 
-    public hs(ParentScope2 context, Owner owner, b operand)
+    public hs(ParentScope2 context, Owner owner, SyntaxNode operand)
         : base(context, owner)
     {
         m_operand = operand;
 
         if (null != operand)
         {
-            operand.jg(this);
+            operand.SetParent(this);
         }
     }
 
     /// <summary>
     /// The operand, or this node when there is none.
     /// </summary>
-    public b bru()
+    public SyntaxNode bru()
     {
         return null == m_operand ? this : m_operand;
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new hs(null == bfg() ? null : bfg().bqe(), bfh(), null == m_operand ? null : m_operand.Clone());
+        return new hs(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_operand ? null : m_operand.Clone());
     }
 }
 
 /// <summary>
 /// A conditional expression.
 /// </summary>
-internal sealed class et : b
+internal sealed class et : SyntaxNode
 {
-    private b m_condition;
-    private b m_whenTrue;
-    private b m_whenFalse;
+    private SyntaxNode m_condition;
+    private SyntaxNode m_whenTrue;
+    private SyntaxNode m_whenFalse;
 
-    public et(ParentScope2 context, Owner owner, b condition, b whenTrue, b whenFalse)
+    public et(ParentScope2 context, Owner owner, SyntaxNode condition, SyntaxNode whenTrue, SyntaxNode whenFalse)
         : base(context, owner)
     {
         m_condition = condition;
@@ -50,24 +50,24 @@ internal sealed class et : b
 
         if (null != condition)
         {
-            condition.jg(this);
+            condition.SetParent(this);
         }
 
         if (null != whenTrue)
         {
-            whenTrue.jg(this);
+            whenTrue.SetParent(this);
         }
 
         if (null != whenFalse)
         {
-            whenFalse.jg(this);
+            whenFalse.SetParent(this);
         }
     }
 
     /// <summary>
     /// The branch that a constant condition picks, else this node.
     /// </summary>
-    public b aql()
+    public SyntaxNode aql()
     {
         Candidate condition = m_condition as Candidate;
 
@@ -76,12 +76,12 @@ internal sealed class et : b
             return this;
         }
 
-        return condition.ary() ? m_whenTrue : m_whenFalse;
+        return condition.IsAlwaysTrue() ? m_whenTrue : m_whenFalse;
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new et(null == bfg() ? null : bfg().bqe(), bfh(), null == m_condition ? null : m_condition.Clone(), null == m_whenTrue ? null : m_whenTrue.Clone(), null == m_whenFalse ? null : m_whenFalse.Clone());
+        return new et(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_condition ? null : m_condition.Clone(), null == m_whenTrue ? null : m_whenTrue.Clone(), null == m_whenFalse ? null : m_whenFalse.Clone());
     }
 
 }
@@ -89,28 +89,28 @@ internal sealed class et : b
 /// <summary>
 /// A statement that is only removed.
 /// </summary>
-internal sealed class db : b
+internal sealed class db : SyntaxNode
 {
     public db(ParentScope2 context, Owner owner)
         : base(context, owner)
     {
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new db(null == bfg() ? null : bfg().bqe(), bfh());
+        return new db(null == GetContext() ? null : GetContext().Copy(), GetOwner());
     }
 }
 
 /// <summary>
 /// A value that carries a declaration to be moved out.
 /// </summary>
-internal sealed class fm : b
+internal sealed class fm : SyntaxNode
 {
-    private b m_value;
-    private b m_declaration;
+    private SyntaxNode m_value;
+    private SyntaxNode m_declaration;
 
-    public fm(ParentScope2 context, Owner owner, b value, b declaration)
+    public fm(ParentScope2 context, Owner owner, SyntaxNode value, SyntaxNode declaration)
         : base(context, owner)
     {
         m_value = value;
@@ -118,31 +118,31 @@ internal sealed class fm : b
 
         if (null != value)
         {
-            value.jg(this);
+            value.SetParent(this);
         }
 
         if (null != declaration)
         {
-            declaration.jg(this);
+            declaration.SetParent(this);
         }
     }
 
     /// <summary>
     /// Returns the value and hands out the declaration.
     /// </summary>
-    public b atr(out b extracted)
+    public SyntaxNode atr(out SyntaxNode extracted)
     {
         extracted = m_declaration;
         return m_value;
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new fm(null == bfg() ? null : bfg().bqe(), bfh(), null == m_value ? null : m_value.Clone(), null == m_declaration ? null : m_declaration.Clone());
+        return new fm(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_value ? null : m_value.Clone(), null == m_declaration ? null : m_declaration.Clone());
     }
 }
 
-internal abstract class fb : b
+internal abstract class fb : SyntaxNode
 {
     protected fb(ParentScope2 context, Owner owner)
         : base(context, owner)
@@ -157,9 +157,9 @@ internal sealed class aa : fb
     {
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new aa(null == bfg() ? null : bfg().bqe(), bfh());
+        return new aa(null == GetContext() ? null : GetContext().Copy(), GetOwner());
     }
 }
 
@@ -182,13 +182,13 @@ internal sealed class l : BaseNode
 /// <summary>
 /// A conditional statement.
 /// </summary>
-internal sealed class hg : b
+internal sealed class hg : SyntaxNode
 {
-    private b m_condition;
-    private b m_yes;
-    private b m_no;
+    private SyntaxNode m_condition;
+    private SyntaxNode m_yes;
+    private SyntaxNode m_no;
 
-    public hg(ParentScope2 context, Owner owner, b condition, b yes, b no)
+    public hg(ParentScope2 context, Owner owner, SyntaxNode condition, SyntaxNode yes, SyntaxNode no)
         : base(context, owner)
     {
         m_condition = condition;
@@ -197,17 +197,17 @@ internal sealed class hg : b
 
         if (null != condition)
         {
-            condition.jg(this);
+            condition.SetParent(this);
         }
 
         if (null != yes)
         {
-            yes.jg(this);
+            yes.SetParent(this);
         }
 
         if (null != no)
         {
-            no.jg(this);
+            no.SetParent(this);
         }
     }
 
@@ -219,19 +219,19 @@ internal sealed class hg : b
         return !(m_condition is Candidate);
     }
 
-    public b ayx()
+    public SyntaxNode ayx()
     {
         return m_yes;
     }
 
-    public b ayy()
+    public SyntaxNode ayy()
     {
         return m_no;
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new hg(null == bfg() ? null : bfg().bqe(), bfh(), null == m_condition ? null : m_condition.Clone(), null == m_yes ? null : m_yes.Clone(), null == m_no ? null : m_no.Clone());
+        return new hg(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_condition ? null : m_condition.Clone(), null == m_yes ? null : m_yes.Clone(), null == m_no ? null : m_no.Clone());
     }
 }
 
@@ -246,22 +246,22 @@ internal sealed class j : BaseNode
 /// <summary>
 /// A wrapper around one statement.
 /// </summary>
-internal sealed class gk : b
+internal sealed class gk : SyntaxNode
 {
-    private b m_statement;
+    private SyntaxNode m_statement;
 
-    public gk(ParentScope2 context, Owner owner, b statement)
+    public gk(ParentScope2 context, Owner owner, SyntaxNode statement)
         : base(context, owner)
     {
         m_statement = statement;
 
         if (null != statement)
         {
-            statement.jg(this);
+            statement.SetParent(this);
         }
     }
 
-    public b awj()
+    public SyntaxNode awj()
     {
         return m_statement;
     }
@@ -273,11 +273,11 @@ internal sealed class gk : b
     {
         if (null != m_statement)
         {
-            m_statement.jg(null);
+            m_statement.SetParent(null);
         }
     }
 
-    public override IEnumerable<b> EnumerateChildren()
+    public override IEnumerable<SyntaxNode> EnumerateChildren()
     {
         if (null != m_statement)
         {
@@ -285,25 +285,25 @@ internal sealed class gk : b
         }
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new gk(null == bfg() ? null : bfg().bqe(), bfh(), null == m_statement ? null : m_statement.Clone());
+        return new gk(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_statement ? null : m_statement.Clone());
     }
 }
 
 /// <summary>
 /// A plain statement; only cg, hb and fv are kept when a chain is resolved.
 /// </summary>
-internal class c : b
+internal class c : SyntaxNode
 {
     public c(ParentScope2 context, Owner owner)
         : base(context, owner)
     {
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new c(null == bfg() ? null : bfg().bqe(), bfh());
+        return new c(null == GetContext() ? null : GetContext().Copy(), GetOwner());
     }
 }
 
@@ -314,9 +314,9 @@ internal class cg : c
     {
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new cg(null == bfg() ? null : bfg().bqe(), bfh());
+        return new cg(null == GetContext() ? null : GetContext().Copy(), GetOwner());
     }
 }
 
@@ -327,9 +327,9 @@ internal class hb : c
     {
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new hb(null == bfg() ? null : bfg().bqe(), bfh());
+        return new hb(null == GetContext() ? null : GetContext().Copy(), GetOwner());
     }
 }
 
@@ -340,40 +340,40 @@ internal class fv : c
     {
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new fv(null == bfg() ? null : bfg().bqe(), bfh());
+        return new fv(null == GetContext() ? null : GetContext().Copy(), GetOwner());
     }
 }
 
 /// <summary>
 /// A statement that points at a target node.
 /// </summary>
-internal sealed class hf : b
+internal sealed class hf : SyntaxNode
 {
-    private b m_target;
+    private SyntaxNode m_target;
 
-    public hf(ParentScope2 context, Owner owner, b target)
+    public hf(ParentScope2 context, Owner owner, SyntaxNode target)
         : base(context, owner)
     {
         m_target = target;
     }
 
-    public b ays()
+    public SyntaxNode ays()
     {
         return m_target;
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new hf(null == bfg() ? null : bfg().bqe(), bfh(), m_target);
+        return new hf(null == GetContext() ? null : GetContext().Copy(), GetOwner(), m_target);
     }
 }
 
 /// <summary>
 /// A node that an hf can mark.
 /// </summary>
-internal sealed class bs : b
+internal sealed class bs : SyntaxNode
 {
     public bool zw;
 
@@ -382,8 +382,8 @@ internal sealed class bs : b
     {
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new bs(null == bfg() ? null : bfg().bqe(), bfh());
+        return new bs(null == GetContext() ? null : GetContext().Copy(), GetOwner());
     }
 }

@@ -5,10 +5,10 @@ internal sealed class StateSnapshot : NodeBase
     {
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
         // The copy reuses this node's parent scope and owner.
-        return new StateSnapshot(bfg(), bfh());
+        return new StateSnapshot(GetContext(), GetOwner());
     }
 
     public override string Format(DisplayContext context)

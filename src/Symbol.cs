@@ -298,19 +298,19 @@ internal class SymbolTable : SymbolNode
 /// </summary>
 internal sealed class Resolver : SymbolTable
 {
-    private List<b> m_nodes = new List<b>();
+    private List<SyntaxNode> m_nodes = new List<SyntaxNode>();
 
     public Resolver(SymbolNode parent, ParentScope2 context, Owner owner)
         : base(parent, context, owner)
     {
     }
 
-    internal void Register(b node)
+    internal void Register(SyntaxNode node)
     {
         m_nodes.Add(node);
     }
 
-    internal List<b> GetNodes()
+    internal List<SyntaxNode> GetNodes()
     {
         return m_nodes;
     }

@@ -6,34 +6,34 @@ using System.Text;
 /// <summary>
 /// Base of every syntax tree node: it knows its context, its owner and its parent.
 /// </summary>
-internal abstract class b
+internal abstract class SyntaxNode
 {
     private ParentScope2 m_context;
     private Owner m_owner;
-    private b m_parent;
+    private SyntaxNode m_parent;
 
-    protected b(ParentScope2 context, Owner owner)
+    protected SyntaxNode(ParentScope2 context, Owner owner)
     {
         m_context = context;
         m_owner = owner;
     }
 
-    public ParentScope2 bfg()
+    public ParentScope2 GetContext()
     {
         return m_context;
     }
 
-    public Owner bfh()
+    public Owner GetOwner()
     {
         return m_owner;
     }
 
-    public b jg()
+    public SyntaxNode GetParent()
     {
         return m_parent;
     }
 
-    public void jg(b parent)
+    public void SetParent(SyntaxNode parent)
     {
         m_parent = parent;
     }
@@ -41,25 +41,25 @@ internal abstract class b
     /// <summary>
     /// Holds the node in a new block; null and a block pass through as they are.
     /// </summary>
-    protected fz bfj(b node)
+    protected BlockNode WrapInBlock(SyntaxNode node)
     {
-        if (null == node || node is fz)
+        if (null == node || node is BlockNode)
         {
-            return node as fz;
+            return node as BlockNode;
         }
 
-        fz block = new fz(bfg(), bfh());
-        block.akf(node);
+        BlockNode block = new BlockNode(GetContext(), GetOwner());
+        block.AddChild(node);
         return block;
     }
 
-    public abstract b Clone();
+    public abstract SyntaxNode Clone();
 
     public virtual string Format(DisplayContext mode)
     {
         StringBuilder sb = new StringBuilder();
 
-        foreach (b child in EnumerateChildren())
+        foreach (SyntaxNode child in EnumerateChildren())
         {
             sb.Append(child.Format(mode));
         }
@@ -67,17 +67,17 @@ internal abstract class b
         return sb.ToString();
     }
 
-    internal string __n96182f230e0846afdc7ecffd()
+    internal string FormatStatement()
     {
         return Format(DisplayContext.Statement);
     }
 
-    public virtual IEnumerable<b> EnumerateChildren()
+    public virtual IEnumerable<SyntaxNode> EnumerateChildren()
     {
         yield break;
     }
 
-    public virtual bool ReplaceChild(b from, b to)
+    public virtual bool ReplaceChild(SyntaxNode from, SyntaxNode to)
     {
         return false;
     }
@@ -87,7 +87,7 @@ internal abstract class b
     /// </summary>
     internal virtual void Simplify()
     {
-        foreach (b child in new List<b>(EnumerateChildren()))
+        foreach (SyntaxNode child in new List<SyntaxNode>(EnumerateChildren()))
         {
             child.Simplify();
         }
@@ -95,7 +95,7 @@ internal abstract class b
 
     public virtual void Expand()
     {
-        foreach (b child in new List<b>(EnumerateChildren()))
+        foreach (SyntaxNode child in new List<SyntaxNode>(EnumerateChildren()))
         {
             child.Expand();
         }
@@ -104,12 +104,12 @@ internal abstract class b
     /// <summary>
     /// Releases a dropped node: each child is released and loses its parent.
     /// </summary>
-    internal void __n1091f1f76c39ca4dd7475809()
+    internal void Release()
     {
-        foreach (b child in EnumerateChildren())
+        foreach (SyntaxNode child in EnumerateChildren())
         {
-            child.__n1091f1f76c39ca4dd7475809();
-            child.jg(null);
+            child.Release();
+            child.SetParent(null);
         }
     }
 
@@ -150,37 +150,37 @@ internal abstract class b
 /// <summary>
 /// A node that holds a list of children.
 /// </summary>
-internal abstract class BaseNode : b
+internal abstract class BaseNode : SyntaxNode
 {
-    protected List<b> ake = new List<b>();
+    protected List<SyntaxNode> m_children = new List<SyntaxNode>();
 
     protected BaseNode(ParentScope2 context, Owner owner)
         : base(context, owner)
     {
     }
 
-    internal void akf(b node)
+    internal void AddChild(SyntaxNode node)
     {
-        ake.Add(node);
-        node.jg(this);
+        m_children.Add(node);
+        node.SetParent(this);
     }
 
-    internal int akf()
+    internal int ChildCount()
     {
-        return ake.Count;
+        return m_children.Count;
     }
 
-    public override IEnumerable<b> EnumerateChildren()
+    public override IEnumerable<SyntaxNode> EnumerateChildren()
     {
-        return ake;
+        return m_children;
     }
 
     /// <summary>
     /// A null replacement removes the child.
     /// </summary>
-    public override bool ReplaceChild(b from, b to)
+    public override bool ReplaceChild(SyntaxNode from, SyntaxNode to)
     {
-        int index = ake.IndexOf(from);
+        int index = m_children.IndexOf(from);
 
         if (index < 0)
         {
@@ -189,26 +189,26 @@ internal abstract class BaseNode : b
 
         if (null == to)
         {
-            ake.RemoveAt(index);
+            m_children.RemoveAt(index);
         }
         else
         {
-            ake[index] = to;
-            to.jg(this);
+            m_children[index] = to;
+            to.SetParent(this);
         }
 
         return true;
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
         BaseNode copy = (BaseNode)MemberwiseClone();
-        copy.jg(null);
-        copy.ake = new List<b>();
+        copy.SetParent(null);
+        copy.m_children = new List<SyntaxNode>();
 
-        foreach (b child in ake)
+        foreach (SyntaxNode child in m_children)
         {
-            copy.akf(child.Clone());
+            copy.AddChild(child.Clone());
         }
 
         return copy;
@@ -218,11 +218,11 @@ internal abstract class BaseNode : b
 /// <summary>
 /// A block of statements with a scope of its own.
 /// </summary>
-internal sealed class fz : BaseNode
+internal sealed class BlockNode : BaseNode
 {
     private SymbolTable m_scope;
 
-    public fz(ParentScope2 context, Owner owner)
+    public BlockNode(ParentScope2 context, Owner owner)
         : base(context, owner)
     {
     }
@@ -230,36 +230,36 @@ internal sealed class fz : BaseNode
     /// <summary>
     /// The block's scope is made on first use, under the owner's root table.
     /// </summary>
-    public SymbolTable avf()
+    public SymbolTable GetScope()
     {
         if (null == m_scope)
         {
-            m_scope = new SymbolTable(bfh().GetRootTable(), bfg(), bfh());
+            m_scope = new SymbolTable(GetOwner().GetRootTable(), GetContext(), GetOwner());
         }
 
         return m_scope;
     }
 
-    public int avf(b node)
+    public int IndexOf(SyntaxNode node)
     {
-        return ake.IndexOf(node);
+        return m_children.IndexOf(node);
     }
 
-    public b avf(int index)
+    public SyntaxNode GetChild(int index)
     {
-        return ake[index];
+        return m_children[index];
     }
 
     /// <summary>
     /// True when nothing but empty blocks is left.
     /// </summary>
-    public bool jj()
+    public bool IsEmpty()
     {
-        foreach (b child in ake)
+        foreach (SyntaxNode child in m_children)
         {
-            fz block = child as fz;
+            BlockNode block = child as BlockNode;
 
-            if (null == block || !block.jj())
+            if (null == block || !block.IsEmpty())
             {
                 return false;
             }
@@ -273,28 +273,28 @@ internal sealed class fz : BaseNode
         StringBuilder sb = new StringBuilder();
         sb.Append('{');
 
-        for (int i = 0; i < ake.Count; i++)
+        for (int i = 0; i < m_children.Count; i++)
         {
             if (i > 0)
             {
                 sb.Append(';');
             }
 
-            bfh().brv().qx(sb);
-            sb.Append(ake[i].Format(DisplayContext.Statement));
+            GetOwner().GetSettings().StartLine(sb);
+            sb.Append(m_children[i].Format(DisplayContext.Statement));
         }
 
         sb.Append('}');
         return sb.ToString();
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        fz copy = new fz(null == bfg() ? null : bfg().bqe(), bfh());
+        BlockNode copy = new BlockNode(null == GetContext() ? null : GetContext().Copy(), GetOwner());
 
-        foreach (b child in ake)
+        foreach (SyntaxNode child in m_children)
         {
-            copy.akf(child.Clone());
+            copy.AddChild(child.Clone());
         }
 
         return copy;
@@ -304,12 +304,12 @@ internal sealed class fz : BaseNode
 /// <summary>
 /// A constant.
 /// </summary>
-internal sealed class Candidate : b
+internal sealed class Candidate : SyntaxNode
 {
     private object m_value;
-    private es m_kind;
+    private ConstantKind m_kind;
 
-    public Candidate(object value, es kind, ParentScope2 context, Owner owner)
+    public Candidate(object value, ConstantKind kind, ParentScope2 context, Owner owner)
         : base(context, owner)
     {
         m_value = value;
@@ -320,14 +320,14 @@ internal sealed class Candidate : b
     /// True when the value as a condition always holds; a value that is no IConvertible throws
     /// InvalidCastException.
     /// </summary>
-    public bool ary()
+    public bool IsAlwaysTrue()
     {
         return 0 != Convert.ToDouble(m_value, CultureInfo.InvariantCulture);
     }
 
-    public bool arw()
+    public bool IsAlwaysFalse()
     {
-        return !ary();
+        return !IsAlwaysTrue();
     }
 
     public override string Format(DisplayContext mode)
@@ -335,23 +335,23 @@ internal sealed class Candidate : b
         return Convert.ToString(m_value, CultureInfo.InvariantCulture);
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new Candidate(m_value, m_kind, null == bfg() ? null : bfg().bqe(), bfh());
+        return new Candidate(m_value, m_kind, null == GetContext() ? null : GetContext().Copy(), GetOwner());
     }
 }
 
 /// <summary>
 /// A loop with initializer, condition, increment and body.
 /// </summary>
-internal sealed class w : b
+internal sealed class LoopNode : SyntaxNode
 {
-    private b m_initializer;
-    private b m_condition;
-    private b m_increment;
-    private fz m_body;
+    private SyntaxNode m_initializer;
+    private SyntaxNode m_condition;
+    private SyntaxNode m_increment;
+    private BlockNode m_body;
 
-    public w(ParentScope2 context, Owner owner, b initializer, b condition, b increment, fz body)
+    public LoopNode(ParentScope2 context, Owner owner, SyntaxNode initializer, SyntaxNode condition, SyntaxNode increment, BlockNode body)
         : base(context, owner)
     {
         m_initializer = initializer;
@@ -359,13 +359,13 @@ internal sealed class w : b
         m_increment = increment;
         m_body = body;
 
-        foreach (b child in EnumerateChildren())
+        foreach (SyntaxNode child in EnumerateChildren())
         {
-            child.jg(this);
+            child.SetParent(this);
         }
     }
 
-    public override IEnumerable<b> EnumerateChildren()
+    public override IEnumerable<SyntaxNode> EnumerateChildren()
     {
         if (null != m_initializer)
         {
@@ -388,18 +388,18 @@ internal sealed class w : b
         }
     }
 
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
-        return new w(null == bfg() ? null : bfg().bqe(), bfh(), null == m_initializer ? null : m_initializer.Clone(), null == m_condition ? null : m_condition.Clone(), null == m_increment ? null : m_increment.Clone(), null == m_body ? null : (fz)m_body.Clone());
+        return new LoopNode(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_initializer ? null : m_initializer.Clone(), null == m_condition ? null : m_condition.Clone(), null == m_increment ? null : m_increment.Clone(), null == m_body ? null : (BlockNode)m_body.Clone());
     }
 }
 
 /// <summary>
 /// A list of declarations.
 /// </summary>
-internal sealed class dr : BaseNode
+internal sealed class DeclarationList : BaseNode
 {
-    public dr(ParentScope2 context, Owner owner)
+    public DeclarationList(ParentScope2 context, Owner owner)
         : base(context, owner)
     {
     }

@@ -7,18 +7,18 @@ internal static class TreeRewriter
     /// </summary>
     public static void ResolveHsNode(hs node)
     {
-        b resolved = node.bru();
+        SyntaxNode resolved = node.bru();
         if ((object)resolved != (object)node)
         {
-            node.jg().ReplaceChild((b)node, resolved);
+            node.GetParent().ReplaceChild((SyntaxNode)node, resolved);
         }
     }
     public static void ResolveEtNode(et node)
     {
-        b resolved = node.aql();
+        SyntaxNode resolved = node.aql();
         if ((object)resolved != (object)node)
         {
-            node.jg().ReplaceChild((b)node, resolved);
+            node.GetParent().ReplaceChild((SyntaxNode)node, resolved);
         }
     }
     /// <summary>
@@ -26,69 +26,69 @@ internal static class TreeRewriter
     /// </summary>
     public static void RemoveDbNode(db node)
     {
-        node.__n1091f1f76c39ca4dd7475809();
-        node.jg().ReplaceChild((b)node, (b)null);
+        node.Release();
+        node.GetParent().ReplaceChild((SyntaxNode)node, (SyntaxNode)null);
     }
-    public static void ProcessNode(b node)
+    public static void ProcessNode(SyntaxNode node)
     {
         if (node is fm)
         {
             fm fmNode = (fm)node;
-            b extracted;
+            SyntaxNode extracted;
             // atr can return both a replacement and an extracted node; the replacement is swapped
             // in before the extracted node is grouped with it, as the node now in the tree.
-            b replacement = fmNode.atr(out extracted);
+            SyntaxNode replacement = fmNode.atr(out extracted);
             if ((object)replacement != (object)fmNode)
             {
-                fmNode.jg().ReplaceChild((b)fmNode, replacement);
+                fmNode.GetParent().ReplaceChild((SyntaxNode)fmNode, replacement);
             }
             if (extracted != null)
             {
-                InsertGroup(null == replacement ? (b)fmNode : replacement, extracted);
+                InsertGroup(null == replacement ? (SyntaxNode)fmNode : replacement, extracted);
             }
         }
         else if (node is aa)
         {
             aa aaNode = (aa)node;
-            l parent = (l)aaNode.jg();
+            l parent = (l)aaNode.GetParent();
             parent.lo((fb)aaNode);
         }
     }
     /// <summary>
-    /// Climbs past hg, j and dr ancestors, then puts a new ChildListRenderer holding item followed by the climbed
+    /// Climbs past hg, j and DeclarationList ancestors, then puts a new ChildListRenderer holding item followed by the climbed
     /// node into that node's place. With no other ancestor, nothing is inserted.
     /// </summary>
-    private static void InsertGroup(b node, b item)
+    private static void InsertGroup(SyntaxNode node, SyntaxNode item)
     {
-        b parent = node.jg();
+        SyntaxNode parent = node.GetParent();
         while (parent != null)
         {
-            if (parent is hg || parent is j || parent is dr)
+            if (parent is hg || parent is j || parent is DeclarationList)
             {
                 node = parent;
-                parent = parent.jg();
+                parent = parent.GetParent();
             }
             else
             {
                 // The group takes its two constructor values from item.
-                ChildListRenderer group = new ChildListRenderer(item.bfg(), item.bfh());
-                group.akf(item);
-                group.akf(node);
-                parent.ReplaceChild(node, (b)group);
+                ChildListRenderer group = new ChildListRenderer(item.GetContext(), item.GetOwner());
+                group.AddChild(item);
+                group.AddChild(node);
+                parent.ReplaceChild(node, (SyntaxNode)group);
                 break;
             }
         }
     }
-    public static b ResolveNode(b node)
+    public static SyntaxNode ResolveNode(SyntaxNode node)
     {
-        b current = node;
+        SyntaxNode current = node;
         return Resolve(ref current);
     }
-    public static b ResolveFirstChild(gk node)
+    public static SyntaxNode ResolveFirstChild(gk node)
     {
-        b first = null;
+        SyntaxNode first = null;
         // Takes only the first child; with no children, Resolve receives null and returns null.
-        foreach (b child in ((b)node).EnumerateChildren())
+        foreach (SyntaxNode child in ((SyntaxNode)node).EnumerateChildren())
         {
             first = child;
             break;
@@ -99,9 +99,9 @@ internal static class TreeRewriter
     /// Walks a chain of gk nodes. It returns a node to keep, or null after calling the node's own
     /// method in the branches that do so.
     /// </summary>
-    private static b Resolve(ref b node)
+    private static SyntaxNode Resolve(ref SyntaxNode node)
     {
-        b result = null;
+        SyntaxNode result = null;
         while (node != null)
         {
             if (node is gk)
@@ -120,7 +120,7 @@ internal static class TreeRewriter
                     result = cNode;
                     break;
                 }
-                node.__n1091f1f76c39ca4dd7475809();
+                node.Release();
                 break;
             }
             else if (node is hg)
@@ -133,20 +133,20 @@ internal static class TreeRewriter
                 }
                 // Both branches are resolved separately; a ChildListRenderer is returned only if at least one of
                 // them yields a node.
-                b branch = hgNode.ayx();
-                b first = Resolve(ref branch);
+                SyntaxNode branch = hgNode.ayx();
+                SyntaxNode first = Resolve(ref branch);
                 branch = hgNode.ayy();
-                b second = Resolve(ref branch);
-                ChildListRenderer group = new ChildListRenderer(hgNode.bfg(), hgNode.bfh());
+                SyntaxNode second = Resolve(ref branch);
+                ChildListRenderer group = new ChildListRenderer(hgNode.GetContext(), hgNode.GetOwner());
                 if (first != null)
                 {
-                    group.akf(first);
+                    group.AddChild(first);
                 }
                 if (second != null)
                 {
-                    group.akf(second);
+                    group.AddChild(second);
                 }
-                if (group.akf() > 0)
+                if (group.ChildCount() > 0)
                 {
                     result = group;
                     break;
@@ -168,7 +168,7 @@ internal static class TreeRewriter
             }
             else
             {
-                node.__n1091f1f76c39ca4dd7475809();
+                node.Release();
                 break;
             }
         }

@@ -23,9 +23,9 @@ internal sealed class ChildListRenderer : BaseNode
                 str = string.Empty; break;
         }
         StringBuilder sb = new StringBuilder();
-        for (int i = 0; i < ake.Count; i++)
+        for (int i = 0; i < m_children.Count; i++)
         {
-            string fvs = ake[i].Format(bit);
+            string fvs = m_children[i].Format(bit);
             // With an empty separator, flag stays false and children are joined directly.
             if (str.Length > 0)
             {
@@ -40,9 +40,9 @@ internal sealed class ChildListRenderer : BaseNode
                 // A separator goes before the next child only if this child's text does not
                 // already end with it, and the mode is Compact or this child is a container, so
                 // separators are never doubled.
-                flag = !fvs.EndsWith(str, StringComparison.Ordinal) && (bit == DisplayContext.Compact || ake[i].IsContainer());
+                flag = !fvs.EndsWith(str, StringComparison.Ordinal) && (bit == DisplayContext.Compact || m_children[i].IsContainer());
             }
-            bfh().brv().qx(sb);
+            GetOwner().GetSettings().StartLine(sb);
             sb.Append(fvs);
         }
         return sb.ToString();
@@ -54,10 +54,10 @@ internal sealed class LabelNode : NodeBase
     public LabelNode(ParentScope2 flag1, Owner sm) : base(flag1, sm)
     {
     }
-    public override b Clone()
+    public override SyntaxNode Clone()
     {
         // The copy shares this node's scope and owner.
-        return new LabelNode(bfg(), bfh());
+        return new LabelNode(GetContext(), GetOwner());
     }
     public override string Format(DisplayContext bit)
     {
@@ -65,6 +65,6 @@ internal sealed class LabelNode : NodeBase
     }
     internal override void ActivateState()
     {
-        bfh().bbp(true);
+        GetOwner().SetState(true);
     }
 }

@@ -8,15 +8,15 @@ public class SyntaxTreeTests
 
     private static Owner NewOwner(int allowed, bool removeCode, bool rewriteCode, bool multiLine)
     {
-        return new Owner(new Settings((bk)allowed, removeCode, rewriteCode, multiLine));
+        return new Owner(new Settings((RewriteFlags)allowed, removeCode, rewriteCode, multiLine));
     }
 
-    private static fz Block(Owner owner, params b[] children)
+    private static BlockNode Block(Owner owner, params SyntaxNode[] children)
     {
-        fz block = new fz(null, owner);
-        foreach (b child in children)
+        BlockNode block = new BlockNode(null, owner);
+        foreach (SyntaxNode child in children)
         {
-            block.akf(child);
+            block.AddChild(child);
         }
         return block;
     }
@@ -35,9 +35,9 @@ public class SyntaxTreeTests
     }
 
     [Theory]
-    [InlineData((int)bk.RemoveEmptyFinally, true, true)]
+    [InlineData((int)RewriteFlags.RemoveEmptyFinally, true, true)]
     [InlineData(0, true, false)]
-    [InlineData((int)bk.RemoveEmptyFinally, false, false)]
+    [InlineData((int)RewriteFlags.RemoveEmptyFinally, false, false)]
     public void NamedTernaryNodeSimplifyDropsEmptyBlocks(int allowed, bool withCatch, bool finallyDropped)
     {
         Owner owner = NewOwner(allowed, false, false, false);
@@ -50,9 +50,9 @@ public class SyntaxTreeTests
     }
 
     [Theory]
-    [InlineData((int)bk.DropEmptyLoopBody, true, true)]
+    [InlineData((int)RewriteFlags.DropEmptyLoopBody, true, true)]
     [InlineData(0, true, false)]
-    [InlineData((int)bk.DropEmptyLoopBody, false, false)]
+    [InlineData((int)RewriteFlags.DropEmptyLoopBody, false, false)]
     public void ParenthesizedPairSimplifyDropsEmptyBody(int allowed, bool removeCode, bool nestedDropped)
     {
         Owner owner = NewOwner(allowed, removeCode, false, false);
@@ -65,32 +65,32 @@ public class SyntaxTreeTests
         Assert.Null(empty.GetRight());
     }
 
-    private static List<b> Expand(bk allowed, bool rewriteCode, object condition, bool afterDeclaration)
+    private static List<SyntaxNode> Expand(RewriteFlags allowed, bool rewriteCode, object condition, bool afterDeclaration)
     {
-        Owner owner = NewOwner((int)(bk.RewriteConstantLoops | allowed), false, rewriteCode, false);
-        ParenthesizedPair loop = new ParenthesizedPair(null, owner, new Candidate(condition, es.Number, null, owner), new LeafNode(null, owner));
-        fz parent = afterDeclaration ? Block(owner, new dr(null, owner), loop) : Block(owner, loop);
+        Owner owner = NewOwner((int)(RewriteFlags.RewriteConstantLoops | allowed), false, rewriteCode, false);
+        ParenthesizedPair loop = new ParenthesizedPair(null, owner, new Candidate(condition, ConstantKind.Number, null, owner), new LeafNode(null, owner));
+        BlockNode parent = afterDeclaration ? Block(owner, new DeclarationList(null, owner), loop) : Block(owner, loop);
         parent.Expand();
-        return new List<b>(parent.EnumerateChildren());
+        return new List<SyntaxNode>(parent.EnumerateChildren());
     }
 
-    private static b FirstChild(b node)
+    private static SyntaxNode FirstChild(SyntaxNode node)
     {
-        return new List<b>(node.EnumerateChildren())[0];
+        return new List<SyntaxNode>(node.EnumerateChildren())[0];
     }
 
     [Fact]
     public void ParenthesizedPairExpandRewritesConstantLoops()
     {
-        List<b> merged = Expand(bk.MergeLoopInitializer, true, 1, true);
+        List<SyntaxNode> merged = Expand(RewriteFlags.MergeLoopInitializer, true, 1, true);
         Assert.Single(merged);
-        Assert.IsType<dr>(FirstChild(Assert.IsType<w>(merged[0])));
+        Assert.IsType<DeclarationList>(FirstChild(Assert.IsType<LoopNode>(merged[0])));
 
-        List<b> kept = Expand(0, true, 1, true);
-        Assert.IsType<dr>(kept[0]);
-        Assert.IsType<fz>(FirstChild(Assert.IsType<w>(kept[1])));
+        List<SyntaxNode> kept = Expand(0, true, 1, true);
+        Assert.IsType<DeclarationList>(kept[0]);
+        Assert.IsType<BlockNode>(FirstChild(Assert.IsType<LoopNode>(kept[1])));
 
-        Assert.IsType<fz>(FirstChild(Assert.IsType<w>(Expand(bk.MergeLoopInitializer, true, 1, false)[0])));
+        Assert.IsType<BlockNode>(FirstChild(Assert.IsType<LoopNode>(Expand(RewriteFlags.MergeLoopInitializer, true, 1, false)[0])));
 
         ParenthesizedPair never = Assert.IsType<ParenthesizedPair>(Expand(0, true, false, false)[0]);
         Assert.Equal("0", never.GetLeft().Format(DisplayContext.Statement));
@@ -111,11 +111,11 @@ public class SyntaxTreeTests
         {
             Owner owner = NewOwner(0, false, false, multiLine);
             ChildListRenderer list = new ChildListRenderer(null, owner);
-            list.akf(new Candidate(separator, es.Number, null, owner));
-            list.akf(new LeafNode(null, owner));
-            list.akf(new LabelNode(null, owner));
-            list.akf(new StateSnapshot(null, owner));
-            list.akf(new LeafNode(null, owner));
+            list.AddChild(new Candidate(separator, ConstantKind.Number, null, owner));
+            list.AddChild(new LeafNode(null, owner));
+            list.AddChild(new LabelNode(null, owner));
+            list.AddChild(new StateSnapshot(null, owner));
+            list.AddChild(new LeafNode(null, owner));
 
             string line = multiLine ? Environment.NewLine : string.Empty;
             string expected = separator + line + Leaf + separator + line + StringResources.oy(-1466203017) + line + StringResources.oy(-1466198742) + line + Leaf;
@@ -132,6 +132,6 @@ public class SyntaxTreeTests
     {
         Owner owner = NewOwner(0, false, false, false);
         new LabelNode(null, owner).ActivateState();
-        Assert.True(owner.bbp());
+        Assert.True(owner.GetState());
     }
 }

@@ -5,12 +5,12 @@ public class TreeRewriterTests
 {
     private readonly Owner owner = new Owner(new Settings(0, false, false, false));
 
-    private fz Block(params b[] children)
+    private BlockNode Block(params SyntaxNode[] children)
     {
-        fz block = new fz(null, owner);
-        foreach (b child in children)
+        BlockNode block = new BlockNode(null, owner);
+        foreach (SyntaxNode child in children)
         {
-            block.akf(child);
+            block.AddChild(child);
         }
         return block;
     }
@@ -27,26 +27,26 @@ public class TreeRewriterTests
         hs resolved = new hs(null, owner, operand);
         hs unresolved = new hs(null, owner, null);
         LeafNode yes = Leaf();
-        et constant = new et(null, owner, new Candidate(1, es.Number, null, owner), yes, Leaf());
+        et constant = new et(null, owner, new Candidate(1, ConstantKind.Number, null, owner), yes, Leaf());
         et variable = new et(null, owner, Leaf(), Leaf(), Leaf());
-        fz block = Block(resolved, unresolved, constant, variable);
+        BlockNode block = Block(resolved, unresolved, constant, variable);
 
         TreeRewriter.ResolveHsNode(resolved);
         TreeRewriter.ResolveHsNode(unresolved);
         TreeRewriter.ResolveEtNode(constant);
         TreeRewriter.ResolveEtNode(variable);
 
-        Assert.Equal(new b[] { operand, unresolved, yes, variable }, new List<b>(block.EnumerateChildren()));
-        Assert.Same(block, operand.jg());
+        Assert.Equal(new SyntaxNode[] { operand, unresolved, yes, variable }, new List<SyntaxNode>(block.EnumerateChildren()));
+        Assert.Same(block, operand.GetParent());
     }
 
     [Fact]
     public void RemovesDbNodes()
     {
         LeafNode kept = Leaf();
-        fz block = Block(new db(null, owner), kept);
-        TreeRewriter.RemoveDbNode((db)block.avf(0));
-        Assert.Equal(new b[] { kept }, new List<b>(block.EnumerateChildren()));
+        BlockNode block = Block(new db(null, owner), kept);
+        TreeRewriter.RemoveDbNode((db)block.GetChild(0));
+        Assert.Equal(new SyntaxNode[] { kept }, new List<SyntaxNode>(block.EnumerateChildren()));
     }
 
     [Fact]
@@ -54,29 +54,29 @@ public class TreeRewriterTests
     {
         LeafNode value = Leaf();
         LeafNode declaration = Leaf();
-        dr declarations = new dr(null, owner);
+        DeclarationList declarations = new DeclarationList(null, owner);
         fm extracting = new fm(null, owner, value, declaration);
-        declarations.akf(extracting);
+        declarations.AddChild(extracting);
         hg branch = new hg(null, owner, Leaf(), declarations, null);
-        fz block = Block(branch);
+        BlockNode block = Block(branch);
 
         TreeRewriter.ProcessNode(extracting);
-        Assert.Same(value, new List<b>(declarations.EnumerateChildren())[0]);
-        ChildListRenderer group = Assert.IsType<ChildListRenderer>(block.avf(0));
-        Assert.Equal(new b[] { declaration, branch }, new List<b>(group.EnumerateChildren()));
+        Assert.Same(value, new List<SyntaxNode>(declarations.EnumerateChildren())[0]);
+        ChildListRenderer group = Assert.IsType<ChildListRenderer>(block.GetChild(0));
+        Assert.Equal(new SyntaxNode[] { declaration, branch }, new List<SyntaxNode>(group.EnumerateChildren()));
 
         // Straight in a block, the declaration is grouped with the value that replaced fm.
         LeafNode replaced = Leaf();
         LeafNode direct = Leaf();
-        fz plain = Block(new fm(null, owner, replaced, direct));
-        TreeRewriter.ProcessNode(plain.avf(0));
-        Assert.Equal(new b[] { direct, replaced }, new List<b>(Assert.IsType<ChildListRenderer>(plain.avf(0)).EnumerateChildren()));
+        BlockNode plain = Block(new fm(null, owner, replaced, direct));
+        TreeRewriter.ProcessNode(plain.GetChild(0));
+        Assert.Equal(new SyntaxNode[] { direct, replaced }, new List<SyntaxNode>(Assert.IsType<ChildListRenderer>(plain.GetChild(0)).EnumerateChildren()));
 
         l list = new l(null, owner);
         aa item = new aa(null, owner);
-        list.akf(item);
+        list.AddChild(item);
         TreeRewriter.ProcessNode(item);
-        Assert.Equal(0, list.akf());
+        Assert.Equal(0, list.ChildCount());
     }
 
     [Fact]
@@ -85,15 +85,15 @@ public class TreeRewriterTests
         foreach (c kept in new c[] { new cg(null, owner), new hb(null, owner), new fv(null, owner) })
         {
             Assert.Same(kept, TreeRewriter.ResolveNode(new gk(null, owner, new gk(null, owner, kept))));
-            Assert.Null(kept.jg());
+            Assert.Null(kept.GetParent());
         }
         Assert.Null(TreeRewriter.ResolveNode(new gk(null, owner, new c(null, owner))));
         Assert.Null(TreeRewriter.ResolveNode(Leaf()));
 
         cg inBranch = new cg(null, owner);
-        b group = TreeRewriter.ResolveNode(new hg(null, owner, new Candidate(0, es.Number, null, owner), new gk(null, owner, inBranch), new c(null, owner)));
-        Assert.Equal(new b[] { inBranch }, new List<b>(Assert.IsType<ChildListRenderer>(group).EnumerateChildren()));
-        Assert.Null(TreeRewriter.ResolveNode(new hg(null, owner, new Candidate(1, es.Number, null, owner), new c(null, owner), null)));
+        SyntaxNode group = TreeRewriter.ResolveNode(new hg(null, owner, new Candidate(0, ConstantKind.Number, null, owner), new gk(null, owner, inBranch), new c(null, owner)));
+        Assert.Equal(new SyntaxNode[] { inBranch }, new List<SyntaxNode>(Assert.IsType<ChildListRenderer>(group).EnumerateChildren()));
+        Assert.Null(TreeRewriter.ResolveNode(new hg(null, owner, new Candidate(1, ConstantKind.Number, null, owner), new c(null, owner), null)));
         hg variable = new hg(null, owner, Leaf(), new c(null, owner), null);
         Assert.Same(variable, TreeRewriter.ResolveNode(variable));
 
