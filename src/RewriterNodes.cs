@@ -3,11 +3,11 @@ using System.Collections.Generic;
 /// <summary>
 /// A node that resolves to its operand.
 /// </summary>
-internal sealed class hs : SyntaxNode
+internal sealed class OperandNode : SyntaxNode
 {
     private SyntaxNode m_operand;
 
-    public hs(ParentScope2 context, Owner owner, SyntaxNode operand)
+    public OperandNode(ParentScope2 context, Owner owner, SyntaxNode operand)
         : base(context, owner)
     {
         m_operand = operand;
@@ -21,27 +21,27 @@ internal sealed class hs : SyntaxNode
     /// <summary>
     /// The operand, or this node when there is none.
     /// </summary>
-    public SyntaxNode bru()
+    public SyntaxNode ResolveOperand()
     {
         return null == m_operand ? this : m_operand;
     }
 
     public override SyntaxNode Clone()
     {
-        return new hs(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_operand ? null : m_operand.Clone());
+        return new OperandNode(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_operand ? null : m_operand.Clone());
     }
 }
 
 /// <summary>
 /// A conditional expression.
 /// </summary>
-internal sealed class et : SyntaxNode
+internal sealed class ConditionalExpression : SyntaxNode
 {
     private SyntaxNode m_condition;
     private SyntaxNode m_whenTrue;
     private SyntaxNode m_whenFalse;
 
-    public et(ParentScope2 context, Owner owner, SyntaxNode condition, SyntaxNode whenTrue, SyntaxNode whenFalse)
+    public ConditionalExpression(ParentScope2 context, Owner owner, SyntaxNode condition, SyntaxNode whenTrue, SyntaxNode whenFalse)
         : base(context, owner)
     {
         m_condition = condition;
@@ -67,7 +67,7 @@ internal sealed class et : SyntaxNode
     /// <summary>
     /// The branch that a constant condition picks, else this node.
     /// </summary>
-    public SyntaxNode aql()
+    public SyntaxNode ResolveBranch()
     {
         Candidate condition = m_condition as Candidate;
 
@@ -81,7 +81,7 @@ internal sealed class et : SyntaxNode
 
     public override SyntaxNode Clone()
     {
-        return new et(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_condition ? null : m_condition.Clone(), null == m_whenTrue ? null : m_whenTrue.Clone(), null == m_whenFalse ? null : m_whenFalse.Clone());
+        return new ConditionalExpression(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_condition ? null : m_condition.Clone(), null == m_whenTrue ? null : m_whenTrue.Clone(), null == m_whenFalse ? null : m_whenFalse.Clone());
     }
 
 }
@@ -89,28 +89,28 @@ internal sealed class et : SyntaxNode
 /// <summary>
 /// A statement that is only removed.
 /// </summary>
-internal sealed class db : SyntaxNode
+internal sealed class RemovedStatement : SyntaxNode
 {
-    public db(ParentScope2 context, Owner owner)
+    public RemovedStatement(ParentScope2 context, Owner owner)
         : base(context, owner)
     {
     }
 
     public override SyntaxNode Clone()
     {
-        return new db(null == GetContext() ? null : GetContext().Copy(), GetOwner());
+        return new RemovedStatement(null == GetContext() ? null : GetContext().Copy(), GetOwner());
     }
 }
 
 /// <summary>
 /// A value that carries a declaration to be moved out.
 /// </summary>
-internal sealed class fm : SyntaxNode
+internal sealed class ValueWithDeclaration : SyntaxNode
 {
     private SyntaxNode m_value;
     private SyntaxNode m_declaration;
 
-    public fm(ParentScope2 context, Owner owner, SyntaxNode value, SyntaxNode declaration)
+    public ValueWithDeclaration(ParentScope2 context, Owner owner, SyntaxNode value, SyntaxNode declaration)
         : base(context, owner)
     {
         m_value = value;
@@ -130,7 +130,7 @@ internal sealed class fm : SyntaxNode
     /// <summary>
     /// Returns the value and hands out the declaration.
     /// </summary>
-    public SyntaxNode atr(out SyntaxNode extracted)
+    public SyntaxNode Extract(out SyntaxNode extracted)
     {
         extracted = m_declaration;
         return m_value;
@@ -138,42 +138,42 @@ internal sealed class fm : SyntaxNode
 
     public override SyntaxNode Clone()
     {
-        return new fm(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_value ? null : m_value.Clone(), null == m_declaration ? null : m_declaration.Clone());
+        return new ValueWithDeclaration(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_value ? null : m_value.Clone(), null == m_declaration ? null : m_declaration.Clone());
     }
 }
 
-internal abstract class fb : SyntaxNode
+internal abstract class ItemNode : SyntaxNode
 {
-    protected fb(ParentScope2 context, Owner owner)
+    protected ItemNode(ParentScope2 context, Owner owner)
         : base(context, owner)
     {
     }
 }
 
-internal sealed class aa : fb
+internal sealed class DroppedItem : ItemNode
 {
-    public aa(ParentScope2 context, Owner owner)
+    public DroppedItem(ParentScope2 context, Owner owner)
         : base(context, owner)
     {
     }
 
     public override SyntaxNode Clone()
     {
-        return new aa(null == GetContext() ? null : GetContext().Copy(), GetOwner());
+        return new DroppedItem(null == GetContext() ? null : GetContext().Copy(), GetOwner());
     }
 }
 
 /// <summary>
-/// A list of fb items.
+/// A list of ItemNode items.
 /// </summary>
-internal sealed class l : BaseNode
+internal sealed class ItemList : BaseNode
 {
-    public l(ParentScope2 context, Owner owner)
+    public ItemList(ParentScope2 context, Owner owner)
         : base(context, owner)
     {
     }
 
-    public void lo(fb item)
+    public void RemoveItem(ItemNode item)
     {
         ReplaceChild(item, null);
     }
@@ -182,13 +182,13 @@ internal sealed class l : BaseNode
 /// <summary>
 /// A conditional statement.
 /// </summary>
-internal sealed class hg : SyntaxNode
+internal sealed class ConditionalStatement : SyntaxNode
 {
     private SyntaxNode m_condition;
     private SyntaxNode m_yes;
     private SyntaxNode m_no;
 
-    public hg(ParentScope2 context, Owner owner, SyntaxNode condition, SyntaxNode yes, SyntaxNode no)
+    public ConditionalStatement(ParentScope2 context, Owner owner, SyntaxNode condition, SyntaxNode yes, SyntaxNode no)
         : base(context, owner)
     {
         m_condition = condition;
@@ -214,24 +214,24 @@ internal sealed class hg : SyntaxNode
     /// <summary>
     /// True when the condition is no constant.
     /// </summary>
-    public bool bro()
+    public bool HasNonConstantCondition()
     {
         return !(m_condition is Candidate);
     }
 
-    public SyntaxNode ayx()
+    public SyntaxNode GetYes()
     {
         return m_yes;
     }
 
-    public SyntaxNode ayy()
+    public SyntaxNode GetNo()
     {
         return m_no;
     }
 
     public override SyntaxNode Clone()
     {
-        return new hg(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_condition ? null : m_condition.Clone(), null == m_yes ? null : m_yes.Clone(), null == m_no ? null : m_no.Clone());
+        return new ConditionalStatement(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_condition ? null : m_condition.Clone(), null == m_yes ? null : m_yes.Clone(), null == m_no ? null : m_no.Clone());
     }
 }
 
@@ -246,11 +246,11 @@ internal sealed class j : BaseNode
 /// <summary>
 /// A wrapper around one statement.
 /// </summary>
-internal sealed class gk : SyntaxNode
+internal sealed class StatementWrapper : SyntaxNode
 {
     private SyntaxNode m_statement;
 
-    public gk(ParentScope2 context, Owner owner, SyntaxNode statement)
+    public StatementWrapper(ParentScope2 context, Owner owner, SyntaxNode statement)
         : base(context, owner)
     {
         m_statement = statement;
@@ -261,7 +261,7 @@ internal sealed class gk : SyntaxNode
         }
     }
 
-    public SyntaxNode awj()
+    public SyntaxNode GetStatement()
     {
         return m_statement;
     }
@@ -269,7 +269,7 @@ internal sealed class gk : SyntaxNode
     /// <summary>
     /// Detaches the statement from this wrapper.
     /// </summary>
-    public void jn()
+    public void DetachStatement()
     {
         if (null != m_statement)
         {
@@ -287,27 +287,27 @@ internal sealed class gk : SyntaxNode
 
     public override SyntaxNode Clone()
     {
-        return new gk(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_statement ? null : m_statement.Clone());
+        return new StatementWrapper(null == GetContext() ? null : GetContext().Copy(), GetOwner(), null == m_statement ? null : m_statement.Clone());
     }
 }
 
 /// <summary>
 /// A plain statement; only cg, hb and fv are kept when a chain is resolved.
 /// </summary>
-internal class c : SyntaxNode
+internal class PlainStatement : SyntaxNode
 {
-    public c(ParentScope2 context, Owner owner)
+    public PlainStatement(ParentScope2 context, Owner owner)
         : base(context, owner)
     {
     }
 
     public override SyntaxNode Clone()
     {
-        return new c(null == GetContext() ? null : GetContext().Copy(), GetOwner());
+        return new PlainStatement(null == GetContext() ? null : GetContext().Copy(), GetOwner());
     }
 }
 
-internal class cg : c
+internal class cg : PlainStatement
 {
     public cg(ParentScope2 context, Owner owner)
         : base(context, owner)
@@ -320,7 +320,7 @@ internal class cg : c
     }
 }
 
-internal class hb : c
+internal class hb : PlainStatement
 {
     public hb(ParentScope2 context, Owner owner)
         : base(context, owner)
@@ -333,7 +333,7 @@ internal class hb : c
     }
 }
 
-internal class fv : c
+internal class fv : PlainStatement
 {
     public fv(ParentScope2 context, Owner owner)
         : base(context, owner)
@@ -349,41 +349,41 @@ internal class fv : c
 /// <summary>
 /// A statement that points at a target node.
 /// </summary>
-internal sealed class hf : SyntaxNode
+internal sealed class TargetingStatement : SyntaxNode
 {
     private SyntaxNode m_target;
 
-    public hf(ParentScope2 context, Owner owner, SyntaxNode target)
+    public TargetingStatement(ParentScope2 context, Owner owner, SyntaxNode target)
         : base(context, owner)
     {
         m_target = target;
     }
 
-    public SyntaxNode ays()
+    public SyntaxNode GetTarget()
     {
         return m_target;
     }
 
     public override SyntaxNode Clone()
     {
-        return new hf(null == GetContext() ? null : GetContext().Copy(), GetOwner(), m_target);
+        return new TargetingStatement(null == GetContext() ? null : GetContext().Copy(), GetOwner(), m_target);
     }
 }
 
 /// <summary>
-/// A node that an hf can mark.
+/// A node that a TargetingStatement can mark.
 /// </summary>
-internal sealed class bs : SyntaxNode
+internal sealed class MarkableNode : SyntaxNode
 {
-    public bool zw;
+    public bool Marked;
 
-    public bs(ParentScope2 context, Owner owner)
+    public MarkableNode(ParentScope2 context, Owner owner)
         : base(context, owner)
     {
     }
 
     public override SyntaxNode Clone()
     {
-        return new bs(null == GetContext() ? null : GetContext().Copy(), GetOwner());
+        return new MarkableNode(null == GetContext() ? null : GetContext().Copy(), GetOwner());
     }
 }

@@ -43,13 +43,13 @@ public sealed partial class TextDocument {
     public string Render() {
         string _ret = string.Empty;
         int i = 0;
-        Node c;
+        Node node;
 
         NodeList.NodeEnumerator e = Nodes.GetEnumerator();
         try {
             while (e.MoveNext()) {
-                c = e.Current;
-                switch (c.resourceType) {
+                node = e.Current;
+                switch (node.resourceType) {
                     case NodeKind.Numbered:
                         // The index goes through strFormat, so changing that format changes every
                         // placeholder written.
@@ -57,7 +57,7 @@ public sealed partial class TextDocument {
                         i++;
                         break;
                     case NodeKind.Text:
-                        _ret += ((TextNode)c).ValueEncoded() + StringResources.oy(-1466181711);
+                        _ret += ((TextNode)node).ValueEncoded() + StringResources.oy(-1466181711);
                         break;
                 }
             }

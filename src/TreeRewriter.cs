@@ -3,19 +3,19 @@ using System;
 internal static class TreeRewriter
 {
     /// <summary>
-    /// Replaces the node in its parent only when bru returns a different object.
+    /// Replaces the node in its parent only when ResolveOperand returns a different object.
     /// </summary>
-    public static void ResolveHsNode(hs node)
+    public static void ResolveOperandNode(OperandNode node)
     {
-        SyntaxNode resolved = node.bru();
+        SyntaxNode resolved = node.ResolveOperand();
         if ((object)resolved != (object)node)
         {
             node.GetParent().ReplaceChild((SyntaxNode)node, resolved);
         }
     }
-    public static void ResolveEtNode(et node)
+    public static void ResolveConditionalExpression(ConditionalExpression node)
     {
-        SyntaxNode resolved = node.aql();
+        SyntaxNode resolved = node.ResolveBranch();
         if ((object)resolved != (object)node)
         {
             node.GetParent().ReplaceChild((SyntaxNode)node, resolved);
@@ -24,38 +24,38 @@ internal static class TreeRewriter
     /// <summary>
     /// Calls this node's own method first, then hands the parent a null replacement.
     /// </summary>
-    public static void RemoveDbNode(db node)
+    public static void RemoveStatement(RemovedStatement node)
     {
         node.Release();
         node.GetParent().ReplaceChild((SyntaxNode)node, (SyntaxNode)null);
     }
     public static void ProcessNode(SyntaxNode node)
     {
-        if (node is fm)
+        if (node is ValueWithDeclaration)
         {
-            fm fmNode = (fm)node;
+            ValueWithDeclaration valueNode = (ValueWithDeclaration)node;
             SyntaxNode extracted;
-            // atr can return both a replacement and an extracted node; the replacement is swapped
+            // Extract can return both a replacement and an extracted node; the replacement is swapped
             // in before the extracted node is grouped with it, as the node now in the tree.
-            SyntaxNode replacement = fmNode.atr(out extracted);
-            if ((object)replacement != (object)fmNode)
+            SyntaxNode replacement = valueNode.Extract(out extracted);
+            if ((object)replacement != (object)valueNode)
             {
-                fmNode.GetParent().ReplaceChild((SyntaxNode)fmNode, replacement);
+                valueNode.GetParent().ReplaceChild((SyntaxNode)valueNode, replacement);
             }
             if (extracted != null)
             {
-                InsertGroup(null == replacement ? (SyntaxNode)fmNode : replacement, extracted);
+                InsertGroup(null == replacement ? (SyntaxNode)valueNode : replacement, extracted);
             }
         }
-        else if (node is aa)
+        else if (node is DroppedItem)
         {
-            aa aaNode = (aa)node;
-            l parent = (l)aaNode.GetParent();
-            parent.lo((fb)aaNode);
+            DroppedItem item = (DroppedItem)node;
+            ItemList parent = (ItemList)item.GetParent();
+            parent.RemoveItem((ItemNode)item);
         }
     }
     /// <summary>
-    /// Climbs past hg, j and DeclarationList ancestors, then puts a new ChildListRenderer holding item followed by the climbed
+    /// Climbs past ConditionalStatement, j and DeclarationList ancestors, then puts a new ChildListRenderer holding item followed by the climbed
     /// node into that node's place. With no other ancestor, nothing is inserted.
     /// </summary>
     private static void InsertGroup(SyntaxNode node, SyntaxNode item)
@@ -63,7 +63,7 @@ internal static class TreeRewriter
         SyntaxNode parent = node.GetParent();
         while (parent != null)
         {
-            if (parent is hg || parent is j || parent is DeclarationList)
+            if (parent is ConditionalStatement || parent is j || parent is DeclarationList)
             {
                 node = parent;
                 parent = parent.GetParent();
@@ -84,7 +84,7 @@ internal static class TreeRewriter
         SyntaxNode current = node;
         return Resolve(ref current);
     }
-    public static SyntaxNode ResolveFirstChild(gk node)
+    public static SyntaxNode ResolveFirstChild(StatementWrapper node)
     {
         SyntaxNode first = null;
         // Takes only the first child; with no children, Resolve receives null and returns null.
@@ -96,7 +96,7 @@ internal static class TreeRewriter
         return Resolve(ref first);
     }
     /// <summary>
-    /// Walks a chain of gk nodes. It returns a node to keep, or null after calling the node's own
+    /// Walks a chain of StatementWrapper nodes. It returns a node to keep, or null after calling the node's own
     /// method in the branches that do so.
     /// </summary>
     private static SyntaxNode Resolve(ref SyntaxNode node)
@@ -104,40 +104,40 @@ internal static class TreeRewriter
         SyntaxNode result = null;
         while (node != null)
         {
-            if (node is gk)
+            if (node is StatementWrapper)
             {
-                gk gkNode = (gk)node;
-                gkNode.jn();
-                node = gkNode.awj();
+                StatementWrapper wrapper = (StatementWrapper)node;
+                wrapper.DetachStatement();
+                node = wrapper.GetStatement();
             }
-            else if (node is c)
+            else if (node is PlainStatement)
             {
                 Type t = node.GetType();
                 // Exact type match, so subclasses of cg, hb and fv do not count.
                 if (t == typeof(cg) || t == typeof(hb) || t == typeof(fv))
                 {
-                    c cNode = (c)node;
-                    result = cNode;
+                    PlainStatement statement = (PlainStatement)node;
+                    result = statement;
                     break;
                 }
                 node.Release();
                 break;
             }
-            else if (node is hg)
+            else if (node is ConditionalStatement)
             {
-                hg hgNode = (hg)node;
-                if (hgNode.bro())
+                ConditionalStatement conditional = (ConditionalStatement)node;
+                if (conditional.HasNonConstantCondition())
                 {
-                    result = hgNode;
+                    result = conditional;
                     break;
                 }
                 // Both branches are resolved separately; a ChildListRenderer is returned only if at least one of
                 // them yields a node.
-                SyntaxNode branch = hgNode.ayx();
+                SyntaxNode branch = conditional.GetYes();
                 SyntaxNode first = Resolve(ref branch);
-                branch = hgNode.ayy();
+                branch = conditional.GetNo();
                 SyntaxNode second = Resolve(ref branch);
-                ChildListRenderer group = new ChildListRenderer(hgNode.GetContext(), hgNode.GetOwner());
+                ChildListRenderer group = new ChildListRenderer(conditional.GetContext(), conditional.GetOwner());
                 if (first != null)
                 {
                     group.AddChild(first);
@@ -153,15 +153,15 @@ internal static class TreeRewriter
                 }
                 break;
             }
-            else if (node is hf)
+            else if (node is TargetingStatement)
             {
-                hf hfNode = (hf)node;
-                if (hfNode.ays() is bs)
+                TargetingStatement targeting = (TargetingStatement)node;
+                if (targeting.GetTarget() is MarkableNode)
                 {
-                    bs target = (bs)hfNode.ays();
-                    // The flag is set on the bs target as a side effect, and the hf node itself is
+                    MarkableNode target = (MarkableNode)targeting.GetTarget();
+                    // The flag is set on the MarkableNode target as a side effect, and the TargetingStatement node itself is
                     // kept.
-                    target.zw = true;
+                    target.Marked = true;
                 }
                 result = node;
                 break;

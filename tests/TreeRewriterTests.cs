@@ -21,43 +21,43 @@ public class TreeRewriterTests
     }
 
     [Fact]
-    public void ResolvesHsAndEtNodesInPlace()
+    public void ResolvesOperandNodesAndConditionalExpressionsInPlace()
     {
         LeafNode operand = Leaf();
-        hs resolved = new hs(null, owner, operand);
-        hs unresolved = new hs(null, owner, null);
+        OperandNode resolved = new OperandNode(null, owner, operand);
+        OperandNode unresolved = new OperandNode(null, owner, null);
         LeafNode yes = Leaf();
-        et constant = new et(null, owner, new Candidate(1, ConstantKind.Number, null, owner), yes, Leaf());
-        et variable = new et(null, owner, Leaf(), Leaf(), Leaf());
+        ConditionalExpression constant = new ConditionalExpression(null, owner, new Candidate(1, ConstantKind.Number, null, owner), yes, Leaf());
+        ConditionalExpression variable = new ConditionalExpression(null, owner, Leaf(), Leaf(), Leaf());
         BlockNode block = Block(resolved, unresolved, constant, variable);
 
-        TreeRewriter.ResolveHsNode(resolved);
-        TreeRewriter.ResolveHsNode(unresolved);
-        TreeRewriter.ResolveEtNode(constant);
-        TreeRewriter.ResolveEtNode(variable);
+        TreeRewriter.ResolveOperandNode(resolved);
+        TreeRewriter.ResolveOperandNode(unresolved);
+        TreeRewriter.ResolveConditionalExpression(constant);
+        TreeRewriter.ResolveConditionalExpression(variable);
 
         Assert.Equal(new SyntaxNode[] { operand, unresolved, yes, variable }, new List<SyntaxNode>(block.EnumerateChildren()));
         Assert.Same(block, operand.GetParent());
     }
 
     [Fact]
-    public void RemovesDbNodes()
+    public void RemovesRemovedStatements()
     {
         LeafNode kept = Leaf();
-        BlockNode block = Block(new db(null, owner), kept);
-        TreeRewriter.RemoveDbNode((db)block.GetChild(0));
+        BlockNode block = Block(new RemovedStatement(null, owner), kept);
+        TreeRewriter.RemoveStatement((RemovedStatement)block.GetChild(0));
         Assert.Equal(new SyntaxNode[] { kept }, new List<SyntaxNode>(block.EnumerateChildren()));
     }
 
     [Fact]
-    public void ProcessNodeExtractsDeclarationsAndDropsAaItems()
+    public void ProcessNodeExtractsDeclarationsAndDropsItems()
     {
         LeafNode value = Leaf();
         LeafNode declaration = Leaf();
         DeclarationList declarations = new DeclarationList(null, owner);
-        fm extracting = new fm(null, owner, value, declaration);
+        ValueWithDeclaration extracting = new ValueWithDeclaration(null, owner, value, declaration);
         declarations.AddChild(extracting);
-        hg branch = new hg(null, owner, Leaf(), declarations, null);
+        ConditionalStatement branch = new ConditionalStatement(null, owner, Leaf(), declarations, null);
         BlockNode block = Block(branch);
 
         TreeRewriter.ProcessNode(extracting);
@@ -65,15 +65,15 @@ public class TreeRewriterTests
         ChildListRenderer group = Assert.IsType<ChildListRenderer>(block.GetChild(0));
         Assert.Equal(new SyntaxNode[] { declaration, branch }, new List<SyntaxNode>(group.EnumerateChildren()));
 
-        // Straight in a block, the declaration is grouped with the value that replaced fm.
+        // Straight in a block, the declaration is grouped with the value that replaced the ValueWithDeclaration.
         LeafNode replaced = Leaf();
         LeafNode direct = Leaf();
-        BlockNode plain = Block(new fm(null, owner, replaced, direct));
+        BlockNode plain = Block(new ValueWithDeclaration(null, owner, replaced, direct));
         TreeRewriter.ProcessNode(plain.GetChild(0));
         Assert.Equal(new SyntaxNode[] { direct, replaced }, new List<SyntaxNode>(Assert.IsType<ChildListRenderer>(plain.GetChild(0)).EnumerateChildren()));
 
-        l list = new l(null, owner);
-        aa item = new aa(null, owner);
+        ItemList list = new ItemList(null, owner);
+        DroppedItem item = new DroppedItem(null, owner);
         list.AddChild(item);
         TreeRewriter.ProcessNode(item);
         Assert.Equal(0, list.ChildCount());
@@ -82,28 +82,28 @@ public class TreeRewriterTests
     [Fact]
     public void ResolveKeepsOnlyWhatMatters()
     {
-        foreach (c kept in new c[] { new cg(null, owner), new hb(null, owner), new fv(null, owner) })
+        foreach (PlainStatement kept in new PlainStatement[] { new cg(null, owner), new hb(null, owner), new fv(null, owner) })
         {
-            Assert.Same(kept, TreeRewriter.ResolveNode(new gk(null, owner, new gk(null, owner, kept))));
+            Assert.Same(kept, TreeRewriter.ResolveNode(new StatementWrapper(null, owner, new StatementWrapper(null, owner, kept))));
             Assert.Null(kept.GetParent());
         }
-        Assert.Null(TreeRewriter.ResolveNode(new gk(null, owner, new c(null, owner))));
+        Assert.Null(TreeRewriter.ResolveNode(new StatementWrapper(null, owner, new PlainStatement(null, owner))));
         Assert.Null(TreeRewriter.ResolveNode(Leaf()));
 
         cg inBranch = new cg(null, owner);
-        SyntaxNode group = TreeRewriter.ResolveNode(new hg(null, owner, new Candidate(0, ConstantKind.Number, null, owner), new gk(null, owner, inBranch), new c(null, owner)));
+        SyntaxNode group = TreeRewriter.ResolveNode(new ConditionalStatement(null, owner, new Candidate(0, ConstantKind.Number, null, owner), new StatementWrapper(null, owner, inBranch), new PlainStatement(null, owner)));
         Assert.Equal(new SyntaxNode[] { inBranch }, new List<SyntaxNode>(Assert.IsType<ChildListRenderer>(group).EnumerateChildren()));
-        Assert.Null(TreeRewriter.ResolveNode(new hg(null, owner, new Candidate(1, ConstantKind.Number, null, owner), new c(null, owner), null)));
-        hg variable = new hg(null, owner, Leaf(), new c(null, owner), null);
+        Assert.Null(TreeRewriter.ResolveNode(new ConditionalStatement(null, owner, new Candidate(1, ConstantKind.Number, null, owner), new PlainStatement(null, owner), null)));
+        ConditionalStatement variable = new ConditionalStatement(null, owner, Leaf(), new PlainStatement(null, owner), null);
         Assert.Same(variable, TreeRewriter.ResolveNode(variable));
 
-        bs target = new bs(null, owner);
-        hf mark = new hf(null, owner, target);
+        MarkableNode target = new MarkableNode(null, owner);
+        TargetingStatement mark = new TargetingStatement(null, owner, target);
         Assert.Same(mark, TreeRewriter.ResolveNode(mark));
-        Assert.True(target.zw);
+        Assert.True(target.Marked);
 
         cg first = new cg(null, owner);
-        Assert.Same(first, TreeRewriter.ResolveFirstChild(new gk(null, owner, first)));
-        Assert.Null(TreeRewriter.ResolveFirstChild(new gk(null, owner, null)));
+        Assert.Same(first, TreeRewriter.ResolveFirstChild(new StatementWrapper(null, owner, first)));
+        Assert.Null(TreeRewriter.ResolveFirstChild(new StatementWrapper(null, owner, null)));
     }
 }
