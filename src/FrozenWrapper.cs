@@ -4,12 +4,12 @@ internal sealed class FrozenWrapper : TypeSymbol
         : base(target)
     {
         // Both flags are set at construction; ResetTarget clears only the target.
-        this.aby(true);
-        this.acc(true);
+        this.SetFrozen(true);
+        this.SetFixed(true);
     }
 
     public void ResetTarget()
     {
-        base.aby(null);
+        base.SetTarget(null);
     }
 }

@@ -78,17 +78,17 @@ internal class TypeSymbol : Symbol
         m_target = target;
     }
 
-    public void aby(Symbol target)
+    public void SetTarget(Symbol target)
     {
         m_target = target;
     }
 
-    public void aby(bool value)
+    public void SetFrozen(bool value)
     {
         m_frozen = value;
     }
 
-    public void acc(bool value)
+    public void SetFixed(bool value)
     {
         m_fixed = value;
     }
@@ -160,12 +160,12 @@ internal abstract class SymbolNode
         return m_parent;
     }
 
-    internal Owner ScanDepthCount()
+    internal Owner GetOwner()
     {
         return m_owner;
     }
 
-    internal List<SymbolNode> ValueCollection()
+    internal List<SymbolNode> GetChildren()
     {
         return m_children;
     }

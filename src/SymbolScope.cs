@@ -7,11 +7,11 @@ using System.Collections.ObjectModel;
 /// list of extra names.
 /// </summary>
 internal sealed class SymbolScope : SymbolNode {
-    private NameTable mSystemConfigurationManagerSysValues;
-    private NameTable mSystemConfigurationManagerLogicalDrivesValues;
-    private ReadOnlyCollection<string> mCommandLine;
+    private NameTable mPrimaryTable;
+    private NameTable mSecondaryTable;
+    private ReadOnlyCollection<string> mExtraNames;
 
-    internal SymbolScope(Owner file) : base(null, file) {
+    internal SymbolScope(Owner owner) : base(null, owner) {
         string[] sysValues = {
  StringResources.oy(-1466181721),
  StringResources.oy(-1466181719),
@@ -46,9 +46,9 @@ internal sealed class SymbolScope : SymbolNode {
  };
         // The first array holds the table's values and the second its order; both are passed
         // unchanged to the primary table.
-        this.mSystemConfigurationManagerSysValues = new NameTable(TableKind.Primary, sysValues, sysOrder);
+        this.mPrimaryTable = new NameTable(TableKind.Primary, sysValues, sysOrder);
 
-        string[] DimensionValues1 = {
+        string[] secondaryValues = {
  StringResources.oy(-1466202255),
  StringResources.oy(-1466202260),
  StringResources.oy(-1466202348),
@@ -67,7 +67,7 @@ internal sealed class SymbolScope : SymbolNode {
  StringResources.oy(-1466197854),
  StringResources.oy(-1466197923)
  };
-        string[] order = {
+        string[] secondaryOrder = {
  StringResources.oy(-1466197941),
  StringResources.oy(-1466197945),
  StringResources.oy(-1466197892),
@@ -95,7 +95,7 @@ internal sealed class SymbolScope : SymbolNode {
  };
         // Built the same way as the primary table, but this secondary table is searched first by
         // the indexer.
-        this.mSystemConfigurationManagerLogicalDrivesValues = new NameTable(TableKind.Secondary, DimensionValues1, order);
+        this.mSecondaryTable = new NameTable(TableKind.Secondary, secondaryValues, secondaryOrder);
     }
 
     /// <summary>
@@ -103,7 +103,7 @@ internal sealed class SymbolScope : SymbolNode {
     /// surrounding whitespace does not matter.
     /// </summary>
     internal void SetExtraNames(ReadOnlyCollection<string> value) {
-        this.mCommandLine = value;
+        this.mExtraNames = value;
     }
 
     /// <summary>
@@ -112,26 +112,26 @@ internal sealed class SymbolScope : SymbolNode {
     /// </summary>
     internal override void Visit() {
         DoResolveList();
-        foreach (SymbolNode fsType in ValueCollection()) {
+        foreach (SymbolNode child in GetChildren()) {
             try {
-                ScanDepthCount().ResolveStack().Push(fsType);
-                fsType.Visit();
+                GetOwner().ResolveStack().Push(child);
+                child.Visit();
             } finally {
-                ScanDepthCount().ResolveStack().Pop();
+                GetOwner().ResolveStack().Pop();
             }
         }
     }
 
     internal override void Prepare() {
-        foreach (SymbolNode FSType in ValueCollection()) {
-            FSType.Prepare();
+        foreach (SymbolNode child in GetChildren()) {
+            child.Prepare();
         }
 
     }
 
     internal override void Finish() {
-        foreach (SymbolNode FSType in ValueCollection()) {
-            FSType.Finish();
+        foreach (SymbolNode child in GetChildren()) {
+            child.Finish();
         }
     }
 
@@ -144,21 +144,21 @@ internal sealed class SymbolScope : SymbolNode {
         get {
             Symbol member = base[propertyName];
             if (member == null) {
-                member = mSystemConfigurationManagerLogicalDrivesValues.getValue(propertyName);
+                member = mSecondaryTable.getValue(propertyName);
             }
             if (member == null) {
-                member = mSystemConfigurationManagerSysValues.getValue(propertyName);
+                member = mPrimaryTable.getValue(propertyName);
             }
             if (member == null) {
-                if (this.mCommandLine != null) {
-                    if (this.mCommandLine.Count > 0) {
+                if (this.mExtraNames != null) {
+                    if (this.mExtraNames.Count > 0) {
                         // A match makes a new field symbol on every call, so two lookups of the
                         // same extra name give two different objects; with no match the result
                         // stays null.
-                        foreach (string Arg in this.mCommandLine) {
+                        foreach (string extraName in this.mExtraNames) {
                             // The comparison is ordinal and case-sensitive against the trimmed
                             // entry, so an entry " Foo " matches "Foo" and "foo" does not.
-                            if (string.Compare(propertyName, Arg.Trim(), StringComparison.Ordinal) == 0) {
+                            if (string.Compare(propertyName, extraName.Trim(), StringComparison.Ordinal) == 0) {
                                 member = CreateSymbol(propertyName, null, System.Reflection.FieldAttributes.PrivateScope);
                                 break;
                             }
@@ -174,14 +174,14 @@ internal sealed class SymbolScope : SymbolNode {
         return (new FieldSymbol(propertyName, defaultValue, fieldAttributes));
     }
 
-    public override TypeSymbol FindTypeSymbol(string goinTo) {
+    public override TypeSymbol FindTypeSymbol(string name) {
         return null;
     }
 
     /// <summary>
     /// Returns null rather than an empty list, so callers must check for null.
     /// </summary>
-    internal override List<Candidate> ResolveCandidates(Candidate dataItem, SymbolNode dap) {
+    internal override List<Candidate> ResolveCandidates(Candidate item, SymbolNode scope) {
         return null;
     }
 
