@@ -7,10 +7,10 @@ using System;
 /// </summary>
 public sealed class CommentItem : Item
 {
-    private String _KXmlPublicId;
+    private String _customValue;
 
     #region Constructors
-    internal CommentItem(ParentScope f, int op) : base(ItemKind.Comment, f, op)
+    internal CommentItem(ParentScope scope, int op) : base(ItemKind.Comment, scope, op)
     {
     }
     #endregion
@@ -22,11 +22,11 @@ public sealed class CommentItem : Item
     /// </summary>
     public String GetCustomValue()
     {
-        if (_KXmlPublicId == null)
+        if (_customValue == null)
         {
             return base.Value;
         }
-        return _KXmlPublicId;
+        return _customValue;
     }
 
     /// <summary>
@@ -35,7 +35,7 @@ public sealed class CommentItem : Item
     public void SetCustomValue(String value)
     {
         // Setting null brings back the base value.
-        _KXmlPublicId = value;
+        _customValue = value;
     }
     #endregion
 
@@ -46,17 +46,17 @@ public sealed class CommentItem : Item
     {
         get
         {
-            if (_KXmlPublicId == null)
+            if (_customValue == null)
             {
                 return base.Value;
             }
-            return _KXmlPublicId;
+            return _customValue;
         }
         set
         {
             // The setter stores only the override; the base value is left unchanged and comes back
             // if null is assigned.
-            _KXmlPublicId = value;
+            _customValue = value;
         }
     }
 
@@ -67,13 +67,13 @@ public sealed class CommentItem : Item
     {
         get
         {
-            if (_KXmlPublicId == null)
+            if (_customValue == null)
             {
                 return base.DisplayValue;
             }
             // Only a custom value is wrapped in the two resource strings; the base display value
             // is returned as it is.
-            return StringResources.oy(-1466193721) + _KXmlPublicId + StringResources.oy(-1466193668);
+            return StringResources.oy(-1466193721) + _customValue + StringResources.oy(-1466193668);
         }
     }
 }

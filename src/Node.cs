@@ -9,7 +9,7 @@ public abstract class Node
     private TextDocument m_document;
     private string m_value;
     private int m_line;
-    internal NodeKind resourceType;
+    internal NodeKind Kind;
     public int Position;
     public int Length;
     public int Column;
@@ -17,7 +17,7 @@ public abstract class Node
     internal Node(TextDocument document, NodeKind kind)
     {
         m_document = document;
-        resourceType = kind;
+        Kind = kind;
         document.Nodes.Add(this);
     }
 
@@ -73,7 +73,7 @@ public sealed class NodeList
     {
     }
 
-    internal void ResetFromResource()
+    internal void Clear()
     {
         m_nodes.Clear();
     }

@@ -4,7 +4,7 @@ public sealed class NumberedNode: Node {
     /// <summary>
     /// Internal, so only code in this assembly can create these nodes.
     /// </summary>
-    internal NumberedNode(TextDocument item): base(item, NodeKind.Numbered) {}
+    internal NumberedNode(TextDocument document): base(document, NodeKind.Numbered) {}
 
     public string Text() {
         return base.GetValue();

@@ -49,7 +49,7 @@ public sealed partial class TextDocument {
         try {
             while (e.MoveNext()) {
                 node = e.Current;
-                switch (node.resourceType) {
+                switch (node.Kind) {
                     case NodeKind.Numbered:
                         // The index goes through strFormat, so changing that format changes every
                         // placeholder written.
@@ -199,9 +199,9 @@ public sealed partial class TextDocument {
     /// <param name="value">a TextReader</param>
     public void Load(TextReader value) {
         // Segments, markers and nodes are reset before reading, so a second load replaces the first.
-        Segments.ResetFromResource();
-        Markers.ResetFromResource();
-        Nodes.ResetFromResource();
+        Segments.Clear();
+        Markers.Clear();
+        Nodes.Clear();
         // Only a StreamReader reports an encoding; for other readers, such as the StringReader
         // used by LoadText, the encoding from the last load stays as it was.
         StreamReader _streamReader = (object)value as StreamReader;
@@ -291,11 +291,10 @@ public sealed partial class TextDocument {
     /// <summary>
     /// Creates a new Node
     /// </summary>
-    /// <param name="_resChar">a NodeKind</param>
+    /// <param name="kind">a NodeKind</param>
     /// <returns>a Node</returns>
-    internal Node CreateNode(NodeKind _resChar) {
-        NodeKind _enum = _resChar;
-        switch (_enum) {
+    internal Node CreateNode(NodeKind kind) {
+        switch (kind) {
             case NodeKind.Numbered:
                 return new NumberedNode(this);
             case NodeKind.Text:
