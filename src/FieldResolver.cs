@@ -1,5 +1,5 @@
 internal sealed class FieldResolver : SymbolTable {
-    public FieldResolver(SymbolNode node, ParentScope2 parent, Owner owner) : base(node, parent, owner) {
+    public FieldResolver(SymbolNode parent, ParentScope2 context, Owner owner) : base(parent, context, owner) {
     }
     public override Symbol ResolveByName(string name) {
         Symbol symbol = base.ResolveByName(name);

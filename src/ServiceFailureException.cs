@@ -5,8 +5,8 @@ using System.Windows.Forms;
 public sealed class ServiceFailureException : ResourceException
 {
     public ServiceFailureException() { }
-    public ServiceFailureException(string id) : base(id) { }
-    public ServiceFailureException(string id, Exception t) : base(id, t) { }
+    public ServiceFailureException(string message) : base(message) { }
+    public ServiceFailureException(string message, Exception innerException) : base(message, innerException) { }
     /// <summary>
     /// Deserialization calls this constructor; without it, a serialized instance cannot be read
     /// back.

@@ -98,7 +98,7 @@ public sealed partial class TextDocument {
 
 
     /// <summary>
-    /// Loads a parsed view of the mResource file
+    /// Loads a parsed view of the resource file
     /// </summary>
     /// <param name="value">a Stream</param>
     public void Load(Stream value) {
@@ -108,7 +108,7 @@ public sealed partial class TextDocument {
 
 
     /// <summary>
-    /// Loads a parsed view of the mResource file
+    /// Loads a parsed view of the resource file
     /// </summary>
     /// <param name="value">a Stream</param>
     /// <param name="detectEncodingFromByteOrderMarks">if true, detectEncodingFromByteOrderMarks</param>
@@ -117,7 +117,7 @@ public sealed partial class TextDocument {
     }
 
     /// <summary>
-    /// Loads a parsed view of the mResource file
+    /// Loads a parsed view of the resource file
     /// </summary>
     /// <param name="value">a Stream</param>
     /// <param name="encoding">an Encoding</param>
@@ -126,7 +126,7 @@ public sealed partial class TextDocument {
     }
 
     /// <summary>
-    /// Loads a parsed view of the mResource file
+    /// Loads a parsed view of the resource file
     /// </summary>
     /// <param name="value">a Stream</param>
     /// <param name="encoding">an Encoding</param>
@@ -136,7 +136,7 @@ public sealed partial class TextDocument {
     }
 
     /// <summary>
-    /// Loads a parsed view of the mResource file
+    /// Loads a parsed view of the resource file
     /// </summary>
     /// <param name="value">a Stream</param>
     /// <param name="encoding">an Encoding</param>
@@ -147,7 +147,7 @@ public sealed partial class TextDocument {
     }
 
     /// <summary>
-    /// Loads a parsed view of the mResource file
+    /// Loads a parsed view of the resource file
     /// </summary>
     /// <param name="value">a file path</param>
     public void Load(string value) {
@@ -155,7 +155,7 @@ public sealed partial class TextDocument {
     }
 
     /// <summary>
-    /// Loads a parsed view of the mResource file
+    /// Loads a parsed view of the resource file
     /// </summary>
     /// <param name="value">a file path</param>
     /// <param name="detectEncodingFromByteOrderMarks">if true, detectEncodingFromByteOrderMarks</param>
@@ -164,7 +164,7 @@ public sealed partial class TextDocument {
     }
 
     /// <summary>
-    /// Loads a parsed view of the mResource file
+    /// Loads a parsed view of the resource file
     /// </summary>
     /// <param name="value">a file path</param>
     /// <param name="encoding">an Encoding</param>
@@ -173,7 +173,7 @@ public sealed partial class TextDocument {
     }
 
     /// <summary>
-    /// Loads a parsed view of the mResource file
+    /// Loads a parsed view of the resource file
     /// </summary>
     /// <param name="value">a file path</param>
     /// <param name="encoding">an Encoding</param>
@@ -183,7 +183,7 @@ public sealed partial class TextDocument {
     }
 
     /// <summary>
-    /// Loads a parsed view of the mResource file
+    /// Loads a parsed view of the resource file
     /// </summary>
     /// <param name="value">a file path</param>
     /// <param name="encoding">an Encoding</param>
@@ -194,7 +194,7 @@ public sealed partial class TextDocument {
     }
 
     /// <summary>
-    /// Loads a parsed view of the mResource file
+    /// Loads a parsed view of the resource file
     /// </summary>
     /// <param name="value">a TextReader</param>
     public void Load(TextReader value) {

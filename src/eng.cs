@@ -3,47 +3,47 @@ using System.Text;
 
 internal sealed class ChildListRenderer : BaseNode
 {
-    public ChildListRenderer(ParentScope2 flag1, Owner sm) : base(flag1, sm)
+    public ChildListRenderer(ParentScope2 context, Owner owner) : base(context, owner)
     {
     }
 
-    public override string Format(DisplayContext bit)
+    public override string Format(DisplayContext mode)
     {
-        bool flag = false;
-        string str;
-        switch (bit)
+        bool separate = false;
+        string separator;
+        switch (mode)
         {
             case DisplayContext.Compact:
                 {
-                    str = StringResources.oy(-1466192883); break;
+                    separator = StringResources.oy(-1466192883); break;
                 }
             case DisplayContext.Text:
-                str = StringResources.oy(-1466192787); break;
+                separator = StringResources.oy(-1466192787); break;
             default:
-                str = string.Empty; break;
+                separator = string.Empty; break;
         }
         StringBuilder sb = new StringBuilder();
         for (int i = 0; i < m_children.Count; i++)
         {
-            string fvs = m_children[i].Format(bit);
-            // With an empty separator, flag stays false and children are joined directly.
-            if (str.Length > 0)
+            string text = m_children[i].Format(mode);
+            // With an empty separator, separate stays false and children are joined directly.
+            if (separator.Length > 0)
             {
                 // The first child never gets a leading separator.
                 if (i > 0)
                 {
-                    if (flag)
+                    if (separate)
                     {
-                        sb.Append(str);
+                        sb.Append(separator);
                     }
                 }
                 // A separator goes before the next child only if this child's text does not
                 // already end with it, and the mode is Compact or this child is a container, so
                 // separators are never doubled.
-                flag = !fvs.EndsWith(str, StringComparison.Ordinal) && (bit == DisplayContext.Compact || m_children[i].IsContainer());
+                separate = !text.EndsWith(separator, StringComparison.Ordinal) && (mode == DisplayContext.Compact || m_children[i].IsContainer());
             }
             GetOwner().GetSettings().StartLine(sb);
-            sb.Append(fvs);
+            sb.Append(text);
         }
         return sb.ToString();
     }
@@ -51,7 +51,7 @@ internal sealed class ChildListRenderer : BaseNode
 
 internal sealed class LabelNode : NodeBase
 {
-    public LabelNode(ParentScope2 flag1, Owner sm) : base(flag1, sm)
+    public LabelNode(ParentScope2 context, Owner owner) : base(context, owner)
     {
     }
     public override SyntaxNode Clone()
@@ -59,7 +59,7 @@ internal sealed class LabelNode : NodeBase
         // The copy shares this node's scope and owner.
         return new LabelNode(GetContext(), GetOwner());
     }
-    public override string Format(DisplayContext bit)
+    public override string Format(DisplayContext mode)
     {
         return StringResources.oy(-1466203017);
     }
