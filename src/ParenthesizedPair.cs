@@ -160,9 +160,7 @@ internal sealed class ParenthesizedPair : SyntaxNode
                 {
                     // A condition that always holds turns the loop into a LoopNode, and one that
                     // never holds is replaced by a numeric zero.
-                    bool alwaysTrue = condition.IsAlwaysTrue();
-
-                    if (alwaysTrue)
+                    if (condition.IsAlwaysTrue())
                     {
                         SyntaxNode initializer = null;
 

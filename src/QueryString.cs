@@ -22,9 +22,7 @@ internal sealed class QueryString
 
     internal static string GetValue(string str, string key)
     {
-        QueryString item = new QueryString(str);
-
-        return item.GetFirstValue(key);
+        return new QueryString(str).GetFirstValue(key);
     }
 
     internal List<KeyValuePair<string, string>> GetValues(string key)

@@ -15,8 +15,7 @@ public class ResourceException : Exception
 
     private static string GetString()
     {
-        string a = 1276.ToString(CultureInfo.InvariantCulture);
-        return StringMgr.GetString(a);
+        return StringMgr.GetString(1276.ToString(CultureInfo.InvariantCulture));
     }
 
     public ResourceException()

@@ -102,7 +102,7 @@ public sealed partial class TextDocument {
     /// </summary>
     /// <param name="value">a Stream</param>
     public void Load(Stream value) {
-        Load((TextReader)(new StreamReader(value)));
+        Load(new StreamReader(value));
     }
 
 
@@ -113,7 +113,7 @@ public sealed partial class TextDocument {
     /// <param name="value">a Stream</param>
     /// <param name="detectEncodingFromByteOrderMarks">if true, detectEncodingFromByteOrderMarks</param>
     public void Load(Stream value, bool detectEncodingFromByteOrderMarks) {
-        Load((TextReader)(new StreamReader(value, detectEncodingFromByteOrderMarks)));
+        Load(new StreamReader(value, detectEncodingFromByteOrderMarks));
     }
 
     /// <summary>
@@ -122,7 +122,7 @@ public sealed partial class TextDocument {
     /// <param name="value">a Stream</param>
     /// <param name="encoding">an Encoding</param>
     public void Load(Stream value, Encoding encoding) {
-        Load((TextReader)(new StreamReader(value, encoding)));
+        Load(new StreamReader(value, encoding));
     }
 
     /// <summary>
@@ -132,7 +132,7 @@ public sealed partial class TextDocument {
     /// <param name="encoding">an Encoding</param>
     /// <param name="detectEncodingFromByteOrderMarks">if true, detectEncodingFromByteOrderMarks</param>
     public void Load(Stream value, Encoding encoding, bool detectEncodingFromByteOrderMarks) {
-        Load((TextReader)(new StreamReader(value, encoding, detectEncodingFromByteOrderMarks)));
+        Load(new StreamReader(value, encoding, detectEncodingFromByteOrderMarks));
     }
 
     /// <summary>
@@ -143,7 +143,7 @@ public sealed partial class TextDocument {
     /// <param name="detectEncodingFromByteOrderMarks">if true, detectEncodingFromByteOrderMarks</param>
     /// <param name="bufferSize">bufferSize</param>
     public void Load(Stream value, Encoding encoding, bool detectEncodingFromByteOrderMarks, int bufferSize) {
-        Load((TextReader)(new StreamReader(value, encoding, detectEncodingFromByteOrderMarks, bufferSize)));
+        Load(new StreamReader(value, encoding, detectEncodingFromByteOrderMarks, bufferSize));
     }
 
     /// <summary>
@@ -151,7 +151,7 @@ public sealed partial class TextDocument {
     /// </summary>
     /// <param name="value">a file path</param>
     public void Load(string value) {
-        Load((TextReader)(new StreamReader(value)));
+        Load(new StreamReader(value));
     }
 
     /// <summary>
@@ -160,7 +160,7 @@ public sealed partial class TextDocument {
     /// <param name="value">a file path</param>
     /// <param name="detectEncodingFromByteOrderMarks">if true, detectEncodingFromByteOrderMarks</param>
     public void Load(string value, bool detectEncodingFromByteOrderMarks) {
-        Load((TextReader)(new StreamReader(value, detectEncodingFromByteOrderMarks)));
+        Load(new StreamReader(value, detectEncodingFromByteOrderMarks));
     }
 
     /// <summary>
@@ -169,7 +169,7 @@ public sealed partial class TextDocument {
     /// <param name="value">a file path</param>
     /// <param name="encoding">an Encoding</param>
     public void Load(string value, Encoding encoding) {
-        Load((TextReader)(new StreamReader(value, encoding)));
+        Load(new StreamReader(value, encoding));
     }
 
     /// <summary>
@@ -179,7 +179,7 @@ public sealed partial class TextDocument {
     /// <param name="encoding">an Encoding</param>
     /// <param name="detectEncodingFromByteOrderMarks">if true, detectEncodingFromByteOrderMarks</param>
     public void Load(string value, Encoding encoding, bool detectEncodingFromByteOrderMarks) {
-        Load((TextReader)(new StreamReader(value, encoding, detectEncodingFromByteOrderMarks)));
+        Load(new StreamReader(value, encoding, detectEncodingFromByteOrderMarks));
     }
 
     /// <summary>
@@ -190,7 +190,7 @@ public sealed partial class TextDocument {
     /// <param name="detectEncodingFromByteOrderMarks">if true, detectEncodingFromByteOrderMarks</param>
     /// <param name="bufferSize">bufferSize</param>
     public void Load(string value, Encoding encoding, bool detectEncodingFromByteOrderMarks, int bufferSize) {
-        Load((TextReader)(new StreamReader(value, encoding, detectEncodingFromByteOrderMarks, bufferSize)));
+        Load(new StreamReader(value, encoding, detectEncodingFromByteOrderMarks, bufferSize));
     }
 
     /// <summary>
@@ -204,7 +204,7 @@ public sealed partial class TextDocument {
         Nodes.Clear();
         // Only a StreamReader reports an encoding; for other readers, such as the StringReader
         // used by LoadText, the encoding from the last load stays as it was.
-        StreamReader _streamReader = (object)value as StreamReader;
+        StreamReader _streamReader = value as StreamReader;
         if (_streamReader != null) {
             defEncoding = _streamReader.CurrentEncoding;
         }
@@ -220,7 +220,7 @@ public sealed partial class TextDocument {
     /// </summary>
     /// <param name="value">a String</param>
     public void LoadText(string value) {
-        Load((TextReader)(new StringReader(value)));
+        Load(new StringReader(value));
     }
 
     /// <summary>
@@ -270,7 +270,7 @@ public sealed partial class TextDocument {
     /// <param name="value">a StreamWriter</param>
     public void FlushWriter(StreamWriter value) {
         // The writer is flushed, but neither disposed nor closed.
-        Flush((TextWriter)(value));
+        Flush(value);
     }
 
     /// <summary>

@@ -8,17 +8,17 @@ internal static class TreeRewriter
     public static void ResolveOperandNode(OperandNode node)
     {
         SyntaxNode resolved = node.ResolveOperand();
-        if ((object)resolved != (object)node)
+        if (resolved != node)
         {
-            node.GetParent().ReplaceChild((SyntaxNode)node, resolved);
+            node.GetParent().ReplaceChild(node, resolved);
         }
     }
     public static void ResolveConditionalExpression(ConditionalExpression node)
     {
         SyntaxNode resolved = node.ResolveBranch();
-        if ((object)resolved != (object)node)
+        if (resolved != node)
         {
-            node.GetParent().ReplaceChild((SyntaxNode)node, resolved);
+            node.GetParent().ReplaceChild(node, resolved);
         }
     }
     /// <summary>
@@ -27,7 +27,7 @@ internal static class TreeRewriter
     public static void RemoveStatement(RemovedStatement node)
     {
         node.Release();
-        node.GetParent().ReplaceChild((SyntaxNode)node, (SyntaxNode)null);
+        node.GetParent().ReplaceChild(node, null);
     }
     public static void ProcessNode(SyntaxNode node)
     {
@@ -38,20 +38,20 @@ internal static class TreeRewriter
             // Extract can return both a replacement and an extracted node; the replacement is swapped
             // in before the extracted node is grouped with it, as the node now in the tree.
             SyntaxNode replacement = valueNode.Extract(out extracted);
-            if ((object)replacement != (object)valueNode)
+            if (replacement != valueNode)
             {
-                valueNode.GetParent().ReplaceChild((SyntaxNode)valueNode, replacement);
+                valueNode.GetParent().ReplaceChild(valueNode, replacement);
             }
             if (extracted != null)
             {
-                InsertGroup(null == replacement ? (SyntaxNode)valueNode : replacement, extracted);
+                InsertGroup(null == replacement ? valueNode : replacement, extracted);
             }
         }
         else if (node is DroppedItem)
         {
             DroppedItem item = (DroppedItem)node;
             ItemList parent = (ItemList)item.GetParent();
-            parent.RemoveItem((ItemNode)item);
+            parent.RemoveItem(item);
         }
     }
     /// <summary>
@@ -74,21 +74,20 @@ internal static class TreeRewriter
                 ChildListRenderer group = new ChildListRenderer(item.GetContext(), item.GetOwner());
                 group.AddChild(item);
                 group.AddChild(node);
-                parent.ReplaceChild(node, (SyntaxNode)group);
+                parent.ReplaceChild(node, group);
                 break;
             }
         }
     }
     public static SyntaxNode ResolveNode(SyntaxNode node)
     {
-        SyntaxNode current = node;
-        return Resolve(ref current);
+        return Resolve(ref node);
     }
     public static SyntaxNode ResolveFirstChild(StatementWrapper node)
     {
         SyntaxNode first = null;
         // Takes only the first child; with no children, Resolve receives null and returns null.
-        foreach (SyntaxNode child in ((SyntaxNode)node).EnumerateChildren())
+        foreach (SyntaxNode child in node.EnumerateChildren())
         {
             first = child;
             break;
