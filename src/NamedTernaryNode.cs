@@ -167,19 +167,15 @@ internal sealed class NamedTernaryNode : SyntaxNode
         if (mode != DisplayContext.Block)
         {
             sb.Append(StringResources.oy(-1466198535));
+        }
 
-            if (null == GetFirstChild())
-            {
-                sb.Append(StringResources.oy(-1466196542));
-            }
-            else
-            {
-                sb.Append(GetFirstChild().Format(DisplayContext.Block));
-            }
+        if (null == GetFirstChild())
+        {
+            sb.Append(StringResources.oy(-1466196542));
         }
         else
         {
-            sb.Append(null == GetFirstChild() ? StringResources.oy(-1466196542) : GetFirstChild().Format(DisplayContext.Block));
+            sb.Append(GetFirstChild().Format(DisplayContext.Block));
         }
 
         // An empty second block still prints the empty-block text, so its header is kept rather
