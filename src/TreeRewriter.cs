@@ -115,8 +115,7 @@ internal static class TreeRewriter
                 // Exact type match, so subclasses of cg, hb and fv do not count.
                 if (t == typeof(cg) || t == typeof(hb) || t == typeof(fv))
                 {
-                    PlainStatement statement = (PlainStatement)node;
-                    result = statement;
+                    result = node;
                     break;
                 }
                 node.Release();
